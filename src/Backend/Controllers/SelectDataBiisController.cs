@@ -1,0 +1,55 @@
+using calnenix.Models;
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Web;
+using System.Web.Http;
+using System.Web.Http.Cors;
+
+namespace calnenix.Controllers
+{
+    public class SelectDataBiisController : ApiController
+    {
+        [Route("api/SelectDataBiis")]
+        [HttpOptions]
+        [HttpPost]
+        public HttpResponseMessage SelectDataBiis()
+        {
+            List<InsertDataBiis> transporte = new List<InsertDataBiis>();
+            using (SqlConnection connection = new SqlConnection("Data Source=db.example;Initial Catalog=AppDb;User ID=app_user;Password=<password>"))
+            {
+                connection.Open();
+                SqlCommand sqlCommand = new SqlCommand("select*from Demo_data", connection);
+                SqlDataReader reader = sqlCommand.ExecuteReader();
+                while (reader.Read())
+                {
+                    InsertDataBiis registro = new InsertDataBiis();
+                    registro.Solicitud = Convert.ToString(reader["Solicitud"]);
+                    registro.Referencia1=Convert.ToString(reader["referencia1"]);
+                    registro.Referencia2=Convert.ToString(reader["referencia2"]);
+                    registro.linea_transporte=Convert.ToString(reader["transporte"]);
+                    registro.chofer=Convert.ToString(reader["chofer"]);
+                    registro.estatus=Convert.ToString(reader["estatus"]);
+
+
+
+
+
+                    transporte.Add(registro);
+                }
+                string operacion ="ok";
+
+
+
+                connection.Close();
+
+                InsertDataBiis[] artic = transporte.ToArray();
+                return Request.CreateResponse(HttpStatusCode.OK, artic);
+
+            }
+        }
+    }
+}

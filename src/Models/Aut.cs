@@ -1,0 +1,8 @@
+namespace calnenix.Models
+{
+    public class Aut
+    {
+        public int aut { get; set; }
+
+    }
+}

@@ -1,0 +1,25 @@
+namespace calnenix.Models
+{
+    public class CompraD
+    {
+
+        public int ID { get; set; }
+        public int Cantidad { get; set; }
+        public int Cantidad_pendiente { get; set; }
+        public string Codigo { get; set; }
+        public string Descripcion { get; set; }
+        public int EQUIPOHERRAMIENTA_cost { get; set; }
+        public string Estatus { get; set; }
+        public int IDobra { get; set; }
+        public int MANOOBRA_cost { get; set; }
+        public int MAT_cost { get; set; }
+        public string Unidad { get; set; }
+        public int cantidad_solicitada { get; set; }
+        public int idrequisicion { get; set; }
+        public string fecha_entrega { get; set; }
+        public float PU { get; set; }
+    }
+
+
+
+}

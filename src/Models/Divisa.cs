@@ -1,0 +1,7 @@
+namespace calnenix.Models
+{
+    public class Divisa
+    {
+        public string name { get; set; }
+    }
+}

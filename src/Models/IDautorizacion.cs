@@ -1,0 +1,8 @@
+namespace calnenix.Models
+{
+    public class IDAutorizacion
+    {
+        public int ID { get; set; }
+
+    }
+}

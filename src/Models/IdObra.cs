@@ -1,0 +1,7 @@
+namespace calnenix.Models
+{
+    public class IDObra
+    {
+        public int id { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace calnenix.Models
+{
+    public class InsertCompra
+    {
+    }
+}

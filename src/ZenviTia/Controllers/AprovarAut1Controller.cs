@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Web.Http;
+using calnenix.Models;
+using System.Data.SqlClient;
+
+namespace calnenix.Controllers
+{
+    public class AprovarAut1Controller : ApiController
+    {
+        [HttpGet]
+        [Route("api/ AprovarAut1")]
+        public HttpResponseMessage AprovarAut1(int autorizar, int id, string comentario)
+        {
+            List<SelectAutorizacion> AprovarAut1 = new List<SelectAutorizacion>();
+
+            int val = 0;
+
+            if (autorizar == 1)
+            {
+                val = 1;
+            }
+            if (autorizar == 0)
+            {
+                val = 0;
+            }
+            using (SqlConnection con = new SqlConnection(@"Data Source=db.example;Initial Catalog=<database>;User ID=<user>;Password=<password>"))
+            {
+                con.Open();
+                using (SqlCommand cmd = new SqlCommand("update is_requisicion set autorizar1=@autorizar,comentarios1=@comentario,mandarautorizar=@val where id=@id", con))
+                {
+                    cmd.Parameters.AddWithValue("@autorizar", autorizar);
+                    cmd.Parameters.AddWithValue("@comentario", comentario ?? "");
+                    cmd.Parameters.AddWithValue("@val", val.ToString());
+                    cmd.Parameters.AddWithValue("@id", id);
+                    cmd.ExecuteNonQuery();
+
+                    con.Close();
+                    return Request.CreateResponse(HttpStatusCode.OK, "SE modifico la autorizacion 1");
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Web.Http;
+using calnenix.Models;
+
+
+
+namespace calnenix.Controllers
+{
+    public class CargaSelectArtController : ApiController
+    {
+        [HttpOptions]
+        [HttpPost]
+        [Route("api/SelectARt")]
+        public HttpResponseMessage Buscararticulos([FromBody] Buscararticulos Buscararticulos)
+        {
+            List<calnenix.Models.ArticulosSelect> Buscararticulos2 = new List<ArticulosSelect>();
+            int pag = Buscararticulos.pagina;
+            string parametro = Buscararticulos.parametro;
+
+            using (SqlConnection bd = new SqlConnection(@"Data Source=SQL5063.site4now.net;Initial Catalog=YOUR_DATABASE;User ID=YOUR_USER;Password=YOUR_PASSWORD"))
+            {
+                bd.Open();
+                using (SqlCommand Mostrar = new SqlCommand("exec S_PagerProductosSearch @pagina, @parametro", bd))
+                {
+                    Mostrar.Parameters.AddWithValue("@pagina", pag);
+                    Mostrar.Parameters.AddWithValue("@parametro", parametro ?? "");
+
+
+                    SqlDataReader leer = Mostrar.ExecuteReader();
+                    while (leer.Read())
+                    {
+                        Buscararticulos2.Add(new ArticulosSelect
+                        {
+                            ID = Convert.ToInt32(leer["ID"]),
+                            Articulo = Convert.ToString(leer["Articulo"]),
+                            Descripcion1 = Convert.ToString(leer["Descripcion1"]),
+                            Categoria = Convert.ToString(leer["Categoria"]),
+                            Precio2 = Convert.ToString(leer["Precio2"]),
+                        });
+
+
+                    }
+
+                    bd.Close();
+                    var Lista = Buscararticulos2.ToArray();
+                    return Request.CreateResponse(HttpStatusCode.OK, Lista);
+
+                }
+
+            }
+
+        }
+
+        [HttpGet]
+        [Route("api/Nregistros")]
+        public HttpResponseMessage NRegistros(string Parametro)
+        {
+            int respuesta = 0;
+            //Estamos llamando a la cadena de coneccion 
+            using (SqlConnection bd = new SqlConnection(@"Data Source=SQL5063.site4now.net;Initial Catalog=YOUR_DATABASE;User ID=YOUR_USER;Password=YOUR_PASSWORD"))
+            {
+                //Se abre la conexion 
+                bd.Open();
+
+                using (SqlCommand Mostrar = new SqlCommand("exec S_CuentoPagerSearch @parametro", bd))
+                {
+                    Mostrar.Parameters.AddWithValue("@parametro", Parametro ?? "");
+                    SqlDataReader leer = Mostrar.ExecuteReader();
+                    while (leer.Read())
+                    {
+                        respuesta = Convert.ToInt32(leer["NRegistros"]);
+                    }
+                    bd.Close();
+                    //Se envia la respuesta Http
+                    HttpResponseMessage Cuenta = Request.CreateResponse(HttpStatusCode.OK, respuesta);
+                    return Cuenta;
+
+                }
+
+            }
+
+        }
+
+
+    }
+}

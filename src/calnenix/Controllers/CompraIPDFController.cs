@@ -1,0 +1,9 @@
+using System.Net.Http;
+using System.Web.Http;
+
+namespace calnenix.Controllers
+{
+    public class CompraIPDFController : ApiController
+    {
+    }
+}

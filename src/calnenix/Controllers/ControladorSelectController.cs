@@ -1,0 +1,8 @@
+using System.Web.Http;
+
+namespace calnenix.Controllers
+{
+    public class ControladorSelectController : ApiController
+    {
+    }
+}

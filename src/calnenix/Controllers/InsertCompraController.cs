@@ -1,0 +1,122 @@
+using calnenix.Models;
+using System.Data.SqlClient;
+using System.Net;
+using System.Net.Http;
+using System.Web.Http;
+
+
+namespace calnenix.Controllers
+{
+    public class InsertCompraController : ApiController
+    {
+        [System.Web.Http.HttpOptions]
+        [System.Web.Http.HttpPost]
+        [System.Web.Http.Route("api/InsertCompranueva")]
+        public HttpResponseMessage InsertCompranueva([FromBody] OC OC)
+        {
+            int idCompra = 0;
+
+            foreach (ProveedorOC proveedorOC in OC.Proveedor)
+            {
+                string OC_PEDIDO = proveedorOC.OC_PEDIDO;
+                string Direccion = proveedorOC.Direccion;
+                string Atencionde = proveedorOC.Atencionde;
+                string Transporte = proveedorOC.Transporte;
+                string FormaPag = proveedorOC.FormaPag;
+                string Modalidad = proveedorOC.Modalidad;
+                string TerminosPago = proveedorOC.TerminosPago;
+                string Penalidad = proveedorOC.Penalidad;
+                string tcambio = proveedorOC.tcambio;
+                string Proveedor = proveedorOC.Proveedor;
+                string Nombre = proveedorOC.Nombre;
+                string NombreObra = proveedorOC.NombreObra;
+                string NombreProveedor = proveedorOC.NombreProveedor;
+                string NombreRequisicion = proveedorOC.NombreRequisicion;
+                float subtotal = proveedorOC.subtotal;
+                float iva = proveedorOC.iva;
+                float total = proveedorOC.total;
+                string almacen = proveedorOC.almacen;
+
+                using (SqlConnection conStudy = new SqlConnection("Data Source=db.example;Initial Catalog=ExampleDb;User ID=example_user;Password=<password>"))
+                {
+                    string cadena2 = "";
+                    conStudy.Open();
+                    SqlCommand cmd = new SqlCommand("exec IS_InsertCompra @OC_PEDIDO,@Direccion,@Atencionde,@Transporte,@FormaPag,@Modalidad,@TerminosPago,@Penalidad,@tcambio,@Proveedor,@Nombre,@NombreObra,@NombreProveedor,@NombreRequisicion,@subtotal,@iva,@total,@almacen", conStudy);
+                    cmd.Parameters.AddWithValue("@OC_PEDIDO", OC_PEDIDO ?? "");
+                    cmd.Parameters.AddWithValue("@Direccion", Direccion ?? "");
+                    cmd.Parameters.AddWithValue("@Atencionde", Atencionde ?? "");
+                    cmd.Parameters.AddWithValue("@Transporte", Transporte ?? "");
+                    cmd.Parameters.AddWithValue("@FormaPag", FormaPag ?? "");
+                    cmd.Parameters.AddWithValue("@Modalidad", Modalidad ?? "");
+                    cmd.Parameters.AddWithValue("@TerminosPago", TerminosPago ?? "");
+                    cmd.Parameters.AddWithValue("@Penalidad", Penalidad ?? "");
+                    cmd.Parameters.AddWithValue("@tcambio", tcambio ?? "");
+                    cmd.Parameters.AddWithValue("@Proveedor", Proveedor ?? "");
+                    cmd.Parameters.AddWithValue("@Nombre", Nombre ?? "");
+                    cmd.Parameters.AddWithValue("@NombreObra", NombreObra ?? "");
+                    cmd.Parameters.AddWithValue("@NombreProveedor", NombreProveedor ?? "");
+                    cmd.Parameters.AddWithValue("@NombreRequisicion", NombreRequisicion ?? "");
+                    cmd.Parameters.AddWithValue("@subtotal", subtotal);
+                    cmd.Parameters.AddWithValue("@iva", iva);
+                    cmd.Parameters.AddWithValue("@total", total);
+                    cmd.Parameters.AddWithValue("@almacen", almacen ?? "");
+
+                    SqlDataReader miReader;
+                    miReader = cmd.ExecuteReader();
+
+                    if (miReader.HasRows)
+                    {
+                        while (miReader.Read())
+                        {
+                            cadena2 = miReader["id"].ToString();
+                            idCompra = System.Convert.ToInt32(cadena2);
+                        }
+                        miReader.Close();
+
+                        foreach (CompraD item5 in proveedorOC.Productos)
+                        {
+                            int id = idCompra;
+                            int Cantidad = item5.Cantidad;
+                            int Cantidad_pendiente = item5.Cantidad_pendiente;
+                            string Codigo = item5.Codigo;
+                            string Descripcion = item5.Descripcion;
+                            int EQUIPOHERRAMIENTA_cost = item5.EQUIPOHERRAMIENTA_cost;
+                            string Estatus = item5.Estatus;
+                            int IDobra = item5.IDobra;
+                            int MANOOBRA_cost = item5.MANOOBRA_cost;
+                            int MAT_cost = item5.MAT_cost;
+                            string Unidad = item5.Unidad;
+                            int cantidad_solicitada = item5.cantidad_solicitada;
+                            int idrequisicion = item5.idrequisicion;
+                            string fecha_entrega = item5.fecha_entrega;
+                            float PU = item5.PU;
+
+                            SqlCommand cmd3 = new SqlCommand("exec IS_InsertCompraD @id,@Cantidad,@Cantidad_pendiente,@Codigo,@Descripcion,@EQUIPOHERRAMIENTA_cost,@Estatus,@IDobra,@MANOOBRA_cost,@MAT_cost,@Unidad,@cantidad_solicitada,@idrequisicion,@fecha_entrega,@PU", conStudy);
+                            cmd3.Parameters.AddWithValue("@id", id);
+                            cmd3.Parameters.AddWithValue("@Cantidad", Cantidad);
+                            cmd3.Parameters.AddWithValue("@Cantidad_pendiente", Cantidad_pendiente);
+                            cmd3.Parameters.AddWithValue("@Codigo", Codigo ?? "");
+                            cmd3.Parameters.AddWithValue("@Descripcion", Descripcion ?? "");
+                            cmd3.Parameters.AddWithValue("@EQUIPOHERRAMIENTA_cost", EQUIPOHERRAMIENTA_cost);
+                            cmd3.Parameters.AddWithValue("@Estatus", Estatus ?? "");
+                            cmd3.Parameters.AddWithValue("@IDobra", IDobra);
+                            cmd3.Parameters.AddWithValue("@MANOOBRA_cost", MANOOBRA_cost);
+                            cmd3.Parameters.AddWithValue("@MAT_cost", MAT_cost);
+                            cmd3.Parameters.AddWithValue("@Unidad", Unidad ?? "");
+                            cmd3.Parameters.AddWithValue("@cantidad_solicitada", cantidad_solicitada);
+                            cmd3.Parameters.AddWithValue("@idrequisicion", idrequisicion);
+                            cmd3.Parameters.AddWithValue("@fecha_entrega", fecha_entrega ?? "");
+                            cmd3.Parameters.AddWithValue("@PU", PU);
+                            cmd3.ExecuteNonQuery();
+                        }
+
+
+                    }
+                    conStudy.Close();
+                }
+
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, idCompra);
+        }  
+    }
+}

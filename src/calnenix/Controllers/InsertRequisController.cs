@@ -1,0 +1,118 @@
+using calnenix.Models;
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Web;
+using System.Web.Http;
+
+namespace calnenix.Controllers
+{
+    public class InsertRequisController : ApiController
+    {
+        [System.Web.Http.HttpOptions]
+        [System.Web.Http.HttpPost]
+        [System.Web.Http.Route("api/REQUISISIONINSERT")]
+        public HttpResponseMessage REQUISISIONINSERT([FromBody] Requisi Requisi)
+        {
+            string requisicio = Requisi.requisicion;
+            string NombreRequisicion = Requisi.NombreRequisicion;
+            int idObra = Requisi.idObra;
+            string nombreObra = Requisi.nombreObra;
+            string solicita = Requisi.solicita;
+            string Observaciones = Requisi.Observaciones;
+            string n_almacen = Requisi.almacen;
+            float PU = 0;
+
+            using (SqlConnection conStudy = new SqlConnection("Data Source=db.example;Initial Catalog=ExampleDb;User ID=example_user;Password=<password>"))
+            {
+                string cad1 = "";
+                string cad2 = "";
+                string cad3 = "";
+
+                conStudy.Open();
+
+                SqlCommand cmd_val = new SqlCommand("select * from is_requisicion where requisicion=@requisicion", conStudy);
+                cmd_val.Parameters.AddWithValue("@requisicion", requisicio ?? "");
+                SqlDataReader myReader;
+                myReader = cmd_val.ExecuteReader();
+                if (myReader.HasRows)
+                {
+                    while (myReader.Read())
+                    {
+                        cad1 = myReader["id"].ToString();
+                    }
+                }
+                
+                myReader.Close();
+
+                if (cad1 == null || cad1 == "" || cad1 == " ")
+                {
+                    SqlCommand cmd = new SqlCommand("exec Insert_is_requisicion @requisicion,@NombreRequisicion,@idObra,@nombreObra,@solicita,@Observaciones,@almacen", conStudy);
+                    cmd.Parameters.AddWithValue("@requisicion", requisicio ?? "");
+                    cmd.Parameters.AddWithValue("@NombreRequisicion", NombreRequisicion ?? "");
+                    cmd.Parameters.AddWithValue("@idObra", idObra);
+                    cmd.Parameters.AddWithValue("@nombreObra", nombreObra ?? "");
+                    cmd.Parameters.AddWithValue("@solicita", solicita ?? "");
+                    cmd.Parameters.AddWithValue("@Observaciones", Observaciones ?? "");
+                    cmd.Parameters.AddWithValue("@almacen", n_almacen ?? "");
+                    SqlDataReader miReader;
+                    miReader = cmd.ExecuteReader();
+
+                    if (miReader.HasRows)
+                    {
+                        while (miReader.Read())
+                        {
+                            cad2 = miReader["ID"].ToString();
+                        }
+                    }
+               
+                    miReader.Close();
+                }
+                else
+                {
+                    int ietima, ietima2;
+                    ietima = 5;
+                    ietima2 = 10;
+                    cad3 = requisicio.Substring(requisicio.Length - 1, 1);
+                    int num1 = System.Convert.ToInt32(cad3);
+                    int num3 = num1 + 1;
+                    string nametemp = System.Convert.ToString(num3);
+                    string cad4 = requisicio.Remove(requisicio.Length - 1) + nametemp;
+
+                    SqlCommand cmd = new SqlCommand("exec Insert_is_requisicion @requisicion,@NombreRequisicion,@idObra,@nombreObra,@solicita,@Observaciones,@almacen", conStudy);
+                    cmd.Parameters.AddWithValue("@requisicion", cad4);
+                    cmd.Parameters.AddWithValue("@NombreRequisicion", NombreRequisicion ?? "");
+                    cmd.Parameters.AddWithValue("@idObra", idObra);
+                    cmd.Parameters.AddWithValue("@nombreObra", nombreObra ?? "");
+                    cmd.Parameters.AddWithValue("@solicita", solicita ?? "");
+                    cmd.Parameters.AddWithValue("@Observaciones", Observaciones ?? "");
+                    cmd.Parameters.AddWithValue("@almacen", n_almacen ?? "");
+                    SqlDataReader miReader;
+                    miReader = cmd.ExecuteReader();
+
+                    if (miReader.HasRows)
+                    {
+                        while (miReader.Read())
+                        {
+                            cad2 = miReader["ID"].ToString();
+                        }
+                    }
+           
+                    miReader.Close();
+                    cad3 = cad4;
+                }
+
+                conStudy.Close();
+
+
+                return Request.CreateResponse(HttpStatusCode.OK,cad2);
+            }
+
+        }
+        
+    }
+
+}

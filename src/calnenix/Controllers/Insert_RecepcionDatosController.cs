@@ -1,0 +1,42 @@
+using calnenix.Models;
+using System.Data.SqlClient;
+using System.Net;
+using System.Net.Http;
+using System.Web;
+using System.Web.Http;
+
+namespace calnenix.Controllers
+{
+    public class Insert_RecepcionDatosController : ApiController
+    {
+        [System.Web.Http.HttpOptions]
+        [System.Web.Http.HttpPost]
+        [System.Web.Http.Route("api/Insert_RecepcionDatos")]
+        public HttpResponseMessage Insert_RecepcionDatos([FromBody] RecepcionDatos RecepcionDatos)
+        {
+
+            string n_FacturaProveedor = RecepcionDatos.FacturaProveedor;
+            string n_fechaTomaRevision = RecepcionDatos.fechaTomaRevision;
+            string n_Proveedor = RecepcionDatos.Proveedor;
+            
+            float PU = 0;
+
+            using (SqlConnection conStudy = new SqlConnection("Data Source=db.example;Initial Catalog=ExampleDb;User ID=example_user;Password=<password>"))
+            {
+                string cadena2 = "Registo Insertado";
+                conStudy.Open();
+
+                SqlCommand cmd = new SqlCommand("exec Insert_RecepcionDatos @FacturaProveedor,@fechaTomaRevision,@Proveedor", conStudy);
+                cmd.Parameters.AddWithValue("@FacturaProveedor", n_FacturaProveedor ?? "");
+                cmd.Parameters.AddWithValue("@fechaTomaRevision", n_fechaTomaRevision ?? "");
+                cmd.Parameters.AddWithValue("@Proveedor", n_Proveedor ?? "");
+                cmd.ExecuteNonQuery();
+       
+                conStudy.Close();
+
+                return Request.CreateResponse(HttpStatusCode.OK, cadena2);
+            }
+
+        }
+    }
+}

@@ -1,0 +1,98 @@
+    using calnenix.Models;
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Web;
+using System.Web.Http;
+
+namespace calnenix.Controllers
+{
+    public class InsumosPorAlmacenController : ApiController
+    {
+        [System.Web.Http.HttpGet]
+        [System.Web.Http.Route("api/SelectInsumosAlm")]
+        public HttpResponseMessage SelectInsumosAlm(string almacen)
+        {
+
+            List<InsumosXAlm> list = new List<InsumosXAlm>();
+            List<Precios2> precios = new List<Precios2>();
+
+            using (SqlConnection conStudy = new SqlConnection("Data Source=db.example;Initial Catalog=ExampleDb;User ID=example_user;Password=<password>"))
+            {
+                conStudy.Open();
+                using (SqlCommand cmd = new SqlCommand("select*from Is_Insumos  where almacen=@almacen", conStudy))
+                {
+                    cmd.Parameters.AddWithValue("@almacen", almacen ?? "");
+                    SqlDataReader reader = cmd.ExecuteReader();
+
+                    while (reader.Read())
+                    {
+                        InsumosXAlm ipd = new InsumosXAlm();
+                        Precios2 p = new Precios2();
+                        Precios2 p1 = new Precios2();
+                        Precios2 p2 = new Precios2();
+                        Precios2 p3 = new Precios2();
+                        Precios2 p4 = new Precios2();
+
+                        ipd.ID = Convert.ToInt32(reader["ID"]);
+                        ipd.IDobra = Convert.ToInt32(reader["IDobra"]);
+                        ipd.Codigo = Convert.ToString(reader["Codigo"]);
+                        ipd.Concepto = Convert.ToString(reader["Concepto"]);
+                        ipd.Unidad = Convert.ToString(reader["Unidad"]);
+                        ipd.Cantidad = Convert.ToInt32(reader["Cantidad"]);
+                        ipd.MAT_cost = Convert.ToDecimal(reader["MAT_cost"]);
+                        ipd.MANOOBRA_cost = Convert.ToDecimal(reader["MANOOBRA_cost"]);
+                        ipd.EQUIPOHERRAMIENTA_cost = Convert.ToDecimal(reader["EQUIPOHERRAMIENTA_cost"]);
+                        ipd.Cantidad_solicitada = Convert.ToInt32(reader["Cantidad_solicitada"]);
+                        ipd.Cantidad_pendiente = Convert.ToInt32(reader["Cantidad_pendiente"]);
+                        ipd.Estatus = Convert.ToString(reader["Estatus"]);
+                        ipd.Categoria = Convert.ToString(reader["Categoria"]);
+                        ipd.almacen = Convert.ToString(reader["almacen"]);
+                        ipd.precioselec= Convert.ToDecimal(reader["precioselec"]);
+
+                        ipd.Precios = new List<Precios2>();
+                        p.proveedor = Convert.ToString(reader["proveedor1"]);
+                        p.precio = Convert.ToDecimal(reader["precio1"]);
+                        p.Id = Convert.ToInt32(reader["IDprov1"]);
+                        p1.proveedor = Convert.ToString(reader["proveedor2"]);
+                        p1.precio= Convert.ToDecimal(reader["precio2"]);
+                        p1.Id = Convert.ToInt32(reader["IDprov2"]);
+                        p2.precio = Convert.ToDecimal(reader["precio3"]);
+                        p2.proveedor= Convert.ToString(reader["proveedor3"]);
+                        p2.Id = Convert.ToInt32(reader["IDprov3"]);
+                        p3.precio = Convert.ToDecimal(reader["precio4"]);
+                        p3.proveedor = Convert.ToString(reader["proveedor4"]);
+                        p3.Id = Convert.ToInt32(reader["IDprov4"]);
+                        p4.precio = Convert.ToDecimal(reader["precio5"]);
+                        p4.proveedor = Convert.ToString(reader["proveedor5"]);
+                        p4.Id = Convert.ToInt32(reader["IDprov5"]);
+
+
+
+                        ipd.Precios.Add(p);
+                        ipd.Precios.Add(p1);
+                        ipd.Precios.Add(p2);
+                        ipd.Precios.Add(p3);
+                        ipd.Precios.Add(p4);
+                        list.Add(ipd);
+
+
+
+
+                    }
+
+                    conStudy.Close();
+
+                    InsumosXAlm[] Usuarios;
+                    Usuarios = list.ToArray();
+                   
+                    return Request.CreateResponse(HttpStatusCode.OK, Usuarios);
+                }
+                    
+            }
+        }
+    }
+}

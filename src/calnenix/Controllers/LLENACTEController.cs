@@ -1,0 +1,95 @@
+using calnenix.Models;
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Net.Http;
+using System.Web;
+using System.Web.Http;
+
+
+namespace calnenix.Controllers
+{
+    public class LLENACTEController : ApiController
+    {
+        [System.Web.Http.HttpGet]
+        [System.Web.Http.Route("api/LLENACTE")] 
+        public CTEModel[] ProvTabla(int ClienteID)
+        {
+            List<CTEModel> list = new List<CTEModel>();
+            String cad = "";
+
+                using (SqlConnection conStudy = new SqlConnection("Data Source=db.example;Initial Catalog=ExampleDb;User ID=example_user;Password=<password>"))
+                {
+                    conStudy.Open();
+                    using (SqlCommand cmd = new SqlCommand("select*from cte where id=@id", conStudy))
+                    {
+                        cmd.Parameters.AddWithValue("@id", ClienteID);
+                        SqlDataReader reader = cmd.ExecuteReader();
+
+                        while (reader.Read())
+                        {
+                            CTEModel ipd = new CTEModel();
+                            ipd.Cliente = Convert.ToString(reader["Cliente"]);
+                            ipd.RazonSocial= Convert.ToString(reader["Nombre"]);
+                            ipd.RFC = Convert.ToString(reader["RFC"]);
+                        
+
+                        ipd.Descripcion1 = Convert.ToString(reader["Descripcion1"]);
+                        ipd.DirRazon = Convert.ToString(reader["Direccion"]);
+                        ipd.codigopostal = Convert.ToString(reader["CodigoPostal"]);
+                        list.Add(ipd);
+
+
+
+                        }
+
+                        conStudy.Close();
+
+                        CTEModel[] Usuarios;
+                        Usuarios = list.ToArray();
+                       
+                        return Usuarios;
+                    }
+                }
+            
+        }
+
+        [System.Web.Http.HttpGet]
+        [System.Web.Http.Route("api/Garantias")]
+        public Garantias[] Garantias()
+        {
+            List<Garantias> list = new List<Garantias>();
+            String cad = "";
+
+            using (SqlConnection conDGarantias = new SqlConnection("Data Source=db.example;Initial Catalog=ExampleDb;User ID=example_user;Password=<password>"))
+            {
+                conDGarantias.Open();
+                using (SqlCommand cmd = new SqlCommand("select*from garantias", conDGarantias))
+                {
+                    SqlDataReader reader = cmd.ExecuteReader();
+
+                    while (reader.Read())
+                    {
+                        Garantias ipd = new Garantias();
+                        ipd.id = Convert.ToString(reader["id"]);
+                        ipd.garantia = Convert.ToString(reader["garantia"]);
+                     
+                        list.Add(ipd);
+
+
+
+                    }
+
+                    conDGarantias.Close();
+
+                    Garantias[] Garantias;
+                    Garantias = list.ToArray();
+                    return Garantias;
+                }
+               
+            }
+
+        }
+    }
+}

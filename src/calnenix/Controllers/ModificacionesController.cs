@@ -1,0 +1,42 @@
+using System.Data.SqlClient;
+using System.Net;
+using System.Net.Http;
+using System.Web.Http;
+
+namespace calnenix.Controllers
+{
+    public class ModificacionesController : ApiController
+    {
+        
+        [System.Web.Http.HttpGet]
+        [System.Web.Http.Route("api/ModificacionRegistros")]
+        public HttpResponseMessage ModificacionRegistros(int id, string descripcion1, string unidad, string precio, string categoria)
+        {
+        
+
+            int aver1 = 0;
+
+            using (SqlConnection conStudy = new SqlConnection("Data Source=db.example;Initial Catalog=ExampleDb;User ID=example_user;Password=<password>"))
+            {
+                conStudy.Open();
+                using (SqlCommand cmd = new SqlCommand("exec is_CambioArticulos @id,@descripcion1,@unidad,@precio,@categoria", conStudy))
+                {
+                    cmd.Parameters.AddWithValue("@id", id);
+                    cmd.Parameters.AddWithValue("@descripcion1", descripcion1 ?? "");
+                    cmd.Parameters.AddWithValue("@unidad", unidad ?? "");
+                    cmd.Parameters.AddWithValue("@precio", precio ?? "");
+                    cmd.Parameters.AddWithValue("@categoria", categoria ?? "");
+                    cmd.ExecuteNonQuery();
+                    conStudy.Close();
+                    var response = Request.CreateResponse(HttpStatusCode.OK, aver1);
+                    return response;
+
+                }
+            }
+
+
+             
+        }
+    
+    }
+}

@@ -1,0 +1,44 @@
+using calnenix.Models;
+using System.Data.SqlClient;
+using System.Net;
+using System.Net.Http;
+using System.Web.Http;
+
+namespace calnenix.Controllers
+{
+    public class Movimientos_AlmacenController : ApiController
+    {
+        [HttpOptions]
+        [HttpPost]
+        [Route("api/Movimientos_Almacen")]
+        public HttpResponseMessage  Movimientos_Almacen([FromBody] Movimientos_Almacen Movimientos_Almacen)
+        {
+            string movimiento = Movimientos_Almacen.Movimiento;//cliente
+            string concepto = Movimientos_Almacen.Concepto;//Entrada/salida
+            float cantidad = Movimientos_Almacen.Cantidad;//Ejem:100
+            string claveArt = Movimientos_Almacen.Clave_Art;//PVC2
+            string almDestino = Movimientos_Almacen.Alm_Destino;
+
+            //crear un objeto de tipo conexion
+            string cadenaConexion = "Data Source=SQL5063.site4now.net;Initial Catalog=<database>;User ID=<user>;Password=<password>"; //ruta de coneccion
+            using (SqlConnection cnn = new SqlConnection(cadenaConexion)) //inicializa la coneccion con la DB
+            {
+                string result2 = "Registro insertado";
+                cnn.Open(); //abrimos la coneccion a la db
+                            //creamos un objeto de tipo comando SQL
+                SqlCommand cmd7 = new SqlCommand("exec insertMovAlm @movimiento,@concepto,@cantidad,@claveArt,@almDestino", cnn);
+                cmd7.Parameters.AddWithValue("@movimiento", movimiento ?? "");
+                cmd7.Parameters.AddWithValue("@concepto", concepto ?? "");
+                cmd7.Parameters.AddWithValue("@cantidad", cantidad);
+                cmd7.Parameters.AddWithValue("@claveArt", claveArt ?? "");
+                cmd7.Parameters.AddWithValue("@almDestino", almDestino ?? "");
+                // mi comando no es de tipo select por lo cual no devuelve nada
+                cmd7.ExecuteNonQuery(); // ejecutamos el comando
+
+                cnn.Close(); // cerramos la coneccion
+
+                return Request.CreateResponse(HttpStatusCode.OK, result2);
+            }
+        }
+    }
+}

@@ -13,7 +13,7 @@ namespace calnenix.Controllers
 {
     public class SelectDatosBiisController : ApiController
     {
-        [Route("api/SelectDataBiis")]
+        [Route("api/SelectDatosBiis")]
         [HttpOptions]
         [HttpPost]
         public HttpResponseMessage SelectDataBiis()

@@ -10,7 +10,7 @@ namespace calnenix.Controllers
     public class AprovarAut1Controller : ApiController
     {
         [HttpGet]
-        [Route("api/ AprovarAut1")]
+        [Route("api/AprovarAut1")]
         public HttpResponseMessage AprovarAut1(int autorizar, int id, string comentario)
         {
             List<SelectAutorizacion> AprovarAut1 = new List<SelectAutorizacion>();

@@ -10,7 +10,7 @@ namespace calnenix.Controllers
     public class AprovarAut2Controller : ApiController
     {
         [HttpGet]
-        [Route("api/ AprovarAut2")]
+        [Route("api/AprovarAut2")]
         public HttpResponseMessage AprovarAut2(int autorizar, int id, string comentario)
         {
             List<SelectAutorizacion> AprovarAut1 = new List<SelectAutorizacion>();

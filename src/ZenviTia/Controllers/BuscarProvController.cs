@@ -70,7 +70,7 @@ namespace calnenix.Controllers
 
         }
         [HttpGet]
-        [Route("api/Nregistros")]
+        [Route("api/NregistrosProv")]
         public HttpResponseMessage NRegistros(string Parametro)
         {
             int registros = 0;

@@ -68,7 +68,7 @@ namespace calnenix.Controllers
         }
 
         [HttpGet]
-        [Route("api/Nregistros")]
+        [Route("api/NregistrosAlm")]
         public HttpResponseMessage NRegistros(string Parametro)
         {
             int registros = 0;

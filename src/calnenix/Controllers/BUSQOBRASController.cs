@@ -119,7 +119,7 @@ namespace calnenix.Controllers
         }
 
         [HttpGet]
-        [Route("api/Nregistros")]
+        [Route("api/NregistrosObra")]
         public HttpResponseMessage NRegistros(string Parametro)
         {
             int respuesta = 0;

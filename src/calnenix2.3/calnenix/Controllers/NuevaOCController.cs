@@ -9,7 +9,7 @@ namespace calnenix.Controllers
     public class NuevaOCController : ApiController
     {
         [HttpGet]
-        [Route("api/RespautController")]
+        [Route("api/NuevaOC")]
         public HttpResponseMessage Respaut(int id)
         {
             int respaldo = 0;

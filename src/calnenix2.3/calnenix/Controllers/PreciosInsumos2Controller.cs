@@ -11,7 +11,7 @@ namespace calnenix.Controllers
     {
         [HttpOptions]
         [HttpPost]
-        [Route("api/insumos")]
+        [Route("api/PreciosInsumos")]
         public HttpResponseMessage Precios([FromBody] Precios[] Precios1)
         {
 

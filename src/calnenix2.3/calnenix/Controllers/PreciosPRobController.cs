@@ -11,7 +11,7 @@ namespace calnenix.Controllers
     public class PreciosPRobController : ApiController
     {    
         [HttpGet]
-        [Route("api/SelectInsumosAlm")]
+        [Route("api/PreciosPRob")]
         public HttpResponseMessage SelectInsumosAlm(string almacen, int idObra, string Articulo)
         {
             List<PrecioProveedor> ListaIns = new List<PrecioProveedor>(); //crear una lista de PrecioProveedor

@@ -14,7 +14,7 @@ namespace calnenix.Controllers
     {
         [HttpOptions]
         [HttpPost]
-        [Route("api/adjudicacion")]
+        [Route("api/InsertProv")]
         public HttpResponseMessage InsertProv([FromBody] CreatProv CrearProveedor)
         {
             if (CrearProveedor == null)//si viene vacio

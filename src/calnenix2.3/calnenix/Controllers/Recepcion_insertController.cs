@@ -10,7 +10,7 @@ namespace calnenix.Controllers
     {
         [HttpOptions]
         [HttpPost]
-        [Route("api/InsertObraNueva")]
+        [Route("api/Recepcion_insert")]
         public HttpResponseMessage InsertObra([FromBody] Obra_nueva Obra_nueva)
         {
              string nombreObra                      = Obra_nueva.nombreObra;

@@ -25,3 +25,95 @@ create table cte (
     Direccion text,
     CodigoPostal text
 );
+
+-- Articles
+create table Articulos (
+    ID serial primary key,
+    Articulo text,
+    Descripcion1 text,
+    MonedaPrecio text,
+    MonedaCosto text,
+    Categoria text,
+    Impuesto1 integer,
+    Unidad text,
+    Proveedor text,
+    Precio2 numeric,
+    ultimoCambio date,
+    Alta date,
+    Estatus text
+);
+
+create function IS_AltaArt(art text, des text, prec text, mcost text, catego text, impu integer, unid text,
+                           prove text, preUnitario real) returns void language sql as $$
+    insert into Articulos (Articulo, Descripcion1, MonedaPrecio, MonedaCosto, Categoria, Impuesto1, Unidad,
+                           Proveedor, Precio2, Alta, Estatus)
+    values (art, des, prec, mcost, catego, impu, unid, prove, preUnitario, current_date, 'Alta');
+$$;
+
+create function is_CambioArticulos(id integer, descripcion1 text, unidad text, precio text, categoria text)
+    returns void language sql as $$
+    update Articulos set Descripcion1 = $2, Unidad = $3, Precio2 = $4::numeric, Categoria = $5, ultimoCambio = current_date
+     where ID = $1;
+$$;
+
+create function S_PagerProductosSearch(pagina integer, parametro text) returns setof Articulos language sql as $$
+    select * from Articulos
+     where Estatus <> 'Baja' and (Articulo ilike '%' || parametro || '%' or Descripcion1 ilike '%' || parametro || '%')
+     order by ID limit 15 offset (pagina - 1) * 15;
+$$;
+
+create function S_CuentoPagerSearch(parametro text) returns table (NRegistros bigint) language sql as $$
+    select count(*) from Articulos
+     where Estatus <> 'Baja' and (Articulo ilike '%' || parametro || '%' or Descripcion1 ilike '%' || parametro || '%');
+$$;
+
+-- Providers
+create table proveedor (
+    ID serial primary key,
+    Proveedor text,
+    Rama text,
+    Nombre text,
+    Direccion text,
+    Direccion_numero text,
+    Delegacion text,
+    Colonia text,
+    Poblacion text,
+    Estado text,
+    Pais text,
+    CodigoPostal text,
+    Contacto text,
+    Telefono text,
+    Email text,
+    RFC text,
+    Zona_de_impuesto text,
+    Condiciones text,
+    Horatio_de_Revision text,
+    Dia_de_Pago text,
+    Referencias text,
+    Estatus text,
+    Alta date
+);
+
+create function IS_AltaProv(Proveedor text, Rama text, Nombre text, Direccion text, Direccion_numero text,
+                            Delegacion text, Colonia text, Poblacion text, Estado text, Pais text,
+                            CodigoPostal text, Contacto text, Telefono text, Email text, RFC text,
+                            Zona_de_impuesto text, Condiciones text, Horatio_de_Revision text, Dia_de_Pago text,
+                            Referencias text) returns void language sql as $$
+    insert into proveedor (Proveedor, Rama, Nombre, Direccion, Direccion_numero, Delegacion, Colonia, Poblacion,
+                           Estado, Pais, CodigoPostal, Contacto, Telefono, Email, RFC, Zona_de_impuesto,
+                           Condiciones, Horatio_de_Revision, Dia_de_Pago, Referencias, Estatus, Alta)
+    values (Proveedor, Rama, Nombre, Direccion, Direccion_numero, Delegacion, Colonia, Poblacion, Estado, Pais,
+            CodigoPostal, Contacto, Telefono, Email, RFC, Zona_de_impuesto, Condiciones, Horatio_de_Revision,
+            Dia_de_Pago, Referencias, 'Alta', current_date);
+$$;
+
+create function Is_BusquedaProv(pagina integer, parametro text) returns setof proveedor language sql as $$
+    select * from proveedor
+     where Estatus <> 'Baja' and (Proveedor ilike '%' || parametro || '%' or Nombre ilike '%' || parametro || '%')
+     order by ID limit 15 offset (pagina - 1) * 15;
+$$;
+
+create function Is_ContadorProv(parametro text) returns table (NRegistros bigint) language sql as $$
+    select count(*) from proveedor
+     where Estatus <> 'Baja' and (Proveedor ilike '%' || parametro || '%' or Nombre ilike '%' || parametro || '%');
+$$;

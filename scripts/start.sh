@@ -8,6 +8,7 @@ run=$top/.run
 port=${PORT:-8080}
 fcgi=${FCGI_PORT:-9081}
 mkdir -p "$run"
+bash "$top/scripts/stop.sh"
 as_postgres() { runuser -u postgres -- "$@"; }
 
 ver=$(ls /usr/lib/postgresql | sort -n | tail -1)

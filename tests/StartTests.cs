@@ -28,7 +28,7 @@ namespace calnenix.Tests
             Assert.Contains("POST", answer.Headers.GetValues("Access-Control-Allow-Methods").Single());
             Assert.Contains("content-type", answer.Headers.GetValues("Access-Control-Allow-Headers").Single());
 
-            var post = new HttpRequestMessage(HttpMethod.Post, "api/InsertArt") { Content = Api.Json(new { }) };
+            var post = new HttpRequestMessage(HttpMethod.Post, "api/InsertArt") { Content = new StringContent("") };
             post.Headers.Add("Origin", "http://front.example");
             HttpResponseMessage response = await Api.Http.SendAsync(post);
             Assert.Equal("*", response.Headers.GetValues("Access-Control-Allow-Origin").Single());

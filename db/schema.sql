@@ -117,3 +117,76 @@ create function Is_ContadorProv(parametro text) returns table (NRegistros bigint
     select count(*) from proveedor
      where Estatus <> 'Baja' and (Proveedor ilike '%' || parametro || '%' or Nombre ilike '%' || parametro || '%');
 $$;
+
+-- Requisitions, their lines, their two authorizations
+create table is_requisicion (
+    id serial primary key,
+    requisicion text,
+    NombreRequisicion text,
+    idobra integer not null default 0,
+    nombreObra text,
+    solicita text,
+    Observaciones text,
+    almacen text,
+    fecha date not null default current_date,
+    autorizar1 integer not null default 0,
+    autorizar2 integer not null default 0,
+    comentarios1 text not null default '',
+    comentarios2 text not null default '',
+    mandarautorizar text  -- '1' or '0' once sent to authorize; AlterAut writes it as a number
+);
+
+create function Insert_is_requisicion(requisicion text, NombreRequisicion text, idObra integer, nombreObra text,
+                                      solicita text, Observaciones text, almacen text)
+    returns table (ID integer) language sql as $$
+    insert into is_requisicion (requisicion, NombreRequisicion, idobra, nombreObra, solicita, Observaciones, almacen)
+    values (requisicion, NombreRequisicion, idObra, nombreObra, solicita, Observaciones, almacen)
+    returning id;
+$$;
+
+create function IS_SElectRequisPG(pagina integer, parametro text) returns setof is_requisicion language sql as $$
+    select * from is_requisicion
+     where requisicion ilike '%' || parametro || '%' or nombreObra ilike '%' || parametro || '%'
+        or solicita ilike '%' || parametro || '%'
+     order by id limit 15 offset (pagina - 1) * 15;
+$$;
+
+create function IS_SElectRequisPG_Cont(parametro text) returns table (NRegistros bigint) language sql as $$
+    select count(*) from is_requisicion
+     where requisicion ilike '%' || parametro || '%' or nombreObra ilike '%' || parametro || '%'
+        or solicita ilike '%' || parametro || '%';
+$$;
+
+create table is_requisicionD (
+    id serial primary key,
+    idrequisicion integer not null default 0,
+    Cantidad integer not null default 0,
+    Cantidad_pendiente integer not null default 0,
+    Codigo text,
+    Descripcion text,
+    EQUIPOHERRAMIENTA_cost real not null default 0,
+    Estatus text,
+    IDobra integer not null default 0,
+    MANOOBRA_cost real not null default 0,
+    MAT_cost real not null default 0,
+    Unidad text,
+    cantidad_solicitada integer not null default 0,
+    fecha_entrega text,
+    precio1 numeric not null default 0, proveedor1 text not null default '', IDprov1 integer not null default 0,
+    precio2 numeric not null default 0, proveedor2 text not null default '', IDprov2 integer not null default 0,
+    precio3 numeric not null default 0, proveedor3 text not null default '', IDprov3 integer not null default 0,
+    precio4 numeric not null default 0, proveedor4 text not null default '', IDprov4 integer not null default 0,
+    precio5 numeric not null default 0, proveedor5 text not null default '', IDprov5 integer not null default 0,
+    precioselec numeric not null default 0
+);
+
+create function insert_is_requisicionD(id integer, Cantidad integer, Cantidad_pendiente integer, Codigo text,
+                                       Descripcion text, EQUIPOHERRAMIENTA_cost real, Estatus text, IDobra integer,
+                                       MANOOBRA_cost real, MAT_cost real, Unidad text, cantidad_solicitada integer,
+                                       fecha_entrega text) returns void language sql as $$
+    insert into is_requisicionD (idrequisicion, Cantidad, Cantidad_pendiente, Codigo, Descripcion,
+                                 EQUIPOHERRAMIENTA_cost, Estatus, IDobra, MANOOBRA_cost, MAT_cost, Unidad,
+                                 cantidad_solicitada, fecha_entrega)
+    values (id, Cantidad, Cantidad_pendiente, Codigo, Descripcion, EQUIPOHERRAMIENTA_cost, Estatus, IDobra,
+            MANOOBRA_cost, MAT_cost, Unidad, cantidad_solicitada, fecha_entrega);
+$$;

@@ -190,3 +190,167 @@ create function insert_is_requisicionD(id integer, Cantidad integer, Cantidad_pe
     values (id, Cantidad, Cantidad_pendiente, Codigo, Descripcion, EQUIPOHERRAMIENTA_cost, Estatus, IDobra,
             MANOOBRA_cost, MAT_cost, Unidad, cantidad_solicitada, fecha_entrega);
 $$;
+
+-- Works, their warehouses and guarantees
+create table obras (
+    id serial primary key,
+    nombreObra text, codigoObra text, SocioCliente text, Anticipo text, LicitacionAdjudicacion text,
+    ValorGarantia text, PorcentajeAnticipo text, Observacion text, TazonSocialCliente text, RFC text,
+    Fecha_SolApertura text, DireccionRazonsocial text, descripcionOT text, tipoObra text, estatus text,
+    anioApertura integer not null default 0, codigoCliente text, NombreCliente text, CTEHabitual text,
+    CodOferta text, Divisa text, CodEmpleadoJefeObra text, DuracionEstimada text,
+    Importe numeric not null default 0, HorasPropuesas text, TipoCambio numeric not null default 0,
+    FactMateriales text, FactManoObra text, FactEquipos text, DLSFactManoObra text,
+    CostMateriales numeric not null default 0, DLSMateriales text,
+    CostEquipos numeric not null default 0, PorcEquipos text, DLSEquipos text,
+    CostMODirecta numeric not null default 0, PorcMODirecta text, DLSMODirecta text,
+    CostSubcontratas numeric not null default 0, PorcSubcontratas text, DLSSubcontratas text,
+    CostMedAuxSys numeric not null default 0, PorcMedAuxSys text, DLSMedAuxSys text,
+    CostMOIndirecta numeric not null default 0, DLSMOIndirecta text,
+    CostOtrosIndirectos numeric not null default 0, PorcOtrosIndirectos text, DLSOtrosIndirectos text,
+    CosteTotal text, PorcMargenBruto text, PorcGastosOficinasCentrales numeric not null default 0,
+    GastosFinancieros text, PorcGastosFinancieros numeric not null default 0, MargenNeto text, PorcMargenNeto text,
+    Almacen text
+);
+
+create table Almacenes (
+    id serial primary key,
+    id_Obra integer not null,
+    CodigoAlmacen text
+);
+
+create table Garantias_Obra (
+    id serial primary key,
+    IDObra integer not null,
+    Garantia text,
+    valor text
+);
+
+-- A new work, and its warehouse ALM-<id> kept in obras.Almacen.
+create function IS_InsertObra(nombreObra text, codigoObra text, SocioCliente text, Anticipo text,
+    LicitacionAdjudicacion text, ValorGarantia text, PorcentajeAnticipo text, Observacion text,
+    TazonSocialCliente text, RFC text, Fecha_SolApertura text, DireccionRazonsocial text, descripcionOT text,
+    tipoObra text, estatus text, anioApertura integer, codigoCliente text, NombreCliente text, CTEHabitual text,
+    CodOferta text, TipoMoneda text, CodEmpleadoJefeObra text, DuracionEstimada text, Importe numeric,
+    HorasPropuesas text, TipoCambio numeric, FactMateriales text, FactManoObra text, FactEquipos text,
+    DLSFactManoObra text, CostMateriales numeric, DLSMateriales text, CostEquipos numeric, PorcEquipos text,
+    DLSEquipos text, CostMODirecta numeric, PorcMODirecta text, DLSMODirecta text, CostSubcontratas numeric,
+    PorcSubcontratas text, DLSSubcontratas text, CostMedAuxSys numeric, PorcMedAuxSys text, DLSMedAuxSys text,
+    CostMOIndirecta numeric, DLSMOIndirecta text, CostOtrosIndirectos numeric, PorcOtrosIndirectos text,
+    DLSOtrosIndirectos text, CosteTotal text, PorcMargenBruto text, PorcGastosOficinasCentrales numeric,
+    GastosFinancieros text, PorcGastosFinancieros numeric, MargenNeto text, PorcMargenNeto text)
+    returns table (id integer, Almacen text) language sql as $$
+    insert into obras (id, nombreObra, codigoObra, SocioCliente, Anticipo, LicitacionAdjudicacion, ValorGarantia,
+        PorcentajeAnticipo, Observacion, TazonSocialCliente, RFC, Fecha_SolApertura, DireccionRazonsocial,
+        descripcionOT, tipoObra, estatus, anioApertura, codigoCliente, NombreCliente, CTEHabitual, CodOferta, Divisa,
+        CodEmpleadoJefeObra, DuracionEstimada, Importe, HorasPropuesas, TipoCambio, FactMateriales, FactManoObra,
+        FactEquipos, DLSFactManoObra, CostMateriales, DLSMateriales, CostEquipos, PorcEquipos, DLSEquipos,
+        CostMODirecta, PorcMODirecta, DLSMODirecta, CostSubcontratas, PorcSubcontratas, DLSSubcontratas,
+        CostMedAuxSys, PorcMedAuxSys, DLSMedAuxSys, CostMOIndirecta, DLSMOIndirecta, CostOtrosIndirectos,
+        PorcOtrosIndirectos, DLSOtrosIndirectos, CosteTotal, PorcMargenBruto, PorcGastosOficinasCentrales,
+        GastosFinancieros, PorcGastosFinancieros, MargenNeto, PorcMargenNeto, Almacen)
+    values (nextval('obras_id_seq'), $1, $2, $3, $4, $5, $6, $7, $8, $9, $10, $11, $12, $13, $14, $15, $16, $17,
+        $18, $19, $20, $21, $22, $23, $24, $25, $26, $27, $28, $29, $30, $31, $32, $33, $34, $35, $36, $37, $38,
+        $39, $40, $41, $42, $43, $44, $45, $46, $47, $48, $49, $50, $51, $52, $53, $54, $55, $56,
+        'ALM-' || currval('obras_id_seq'));
+    insert into Almacenes (id_Obra, CodigoAlmacen) values (currval('obras_id_seq'), 'ALM-' || currval('obras_id_seq'));
+    select currval('obras_id_seq')::integer, 'ALM-' || currval('obras_id_seq');
+$$;
+
+create function insert_Garantia(id integer, name text, valor text) returns void language sql as $$
+    insert into Garantias_Obra (IDObra, Garantia, valor) values ($1, $2, $3);
+$$;
+
+create function is_BusquedaObra(pagina integer, parametro text) returns setof obras language sql as $$
+    select * from obras
+     where nombreObra ilike '%' || parametro || '%' or codigoObra ilike '%' || parametro || '%'
+     order by id limit 15 offset (pagina - 1) * 15;
+$$;
+
+create function is_ContadorObra(parametro text) returns table (NRegistros bigint) language sql as $$
+    select count(*) from obras
+     where nombreObra ilike '%' || parametro || '%' or codigoObra ilike '%' || parametro || '%';
+$$;
+
+-- A warehouse with the columns of its work.
+create view almacenes_obras as
+    select a.id, a.id_Obra, a.CodigoAlmacen, o.nombreObra, o.codigoObra, o.SocioCliente, o.Anticipo,
+           o.LicitacionAdjudicacion, o.ValorGarantia, o.PorcentajeAnticipo, o.Observacion, o.TazonSocialCliente,
+           o.RFC, o.Fecha_SolApertura, o.DireccionRazonsocial, o.descripcionOT, o.tipoObra, o.estatus, o.Almacen
+      from Almacenes a join obras o on o.id = a.id_Obra;
+
+create function IS_SElectAlm(pagina integer, parametro text) returns setof almacenes_obras language sql as $$
+    select * from almacenes_obras
+     where CodigoAlmacen ilike '%' || parametro || '%' or nombreObra ilike '%' || parametro || '%'
+     order by id limit 15 offset (pagina - 1) * 15;
+$$;
+
+create function select_Almpg(parametro text) returns table (NRegistros bigint) language sql as $$
+    select count(*) from almacenes_obras
+     where CodigoAlmacen ilike '%' || parametro || '%' or nombreObra ilike '%' || parametro || '%';
+$$;
+
+-- Insumos of a work, with the five supplier prices
+create table is_insumos (
+    ID serial primary key,
+    IDobra integer not null default 0,
+    Codigo text,
+    Concepto text,
+    Unidad text,
+    Cantidad integer not null default 0,
+    MAT_cost real not null default 0,
+    MANOOBRA_cost real not null default 0,
+    EQUIPOHERRAMIENTA_cost real not null default 0,
+    MED_AUXI_SIS real not null default 0,
+    COSTE_MO_INDIRECTA real not null default 0,
+    COSTE_OTROS_INDIRECTOS real not null default 0,
+    cantidad_solicitada integer not null default 0,
+    Cantidad_pendiente integer not null default 0,
+    Estatus text,
+    Categoria text,
+    almacen text,
+    precio1 numeric not null default 0, proveedor1 text not null default '', IDprov1 integer not null default 0,
+    precio2 numeric not null default 0, proveedor2 text not null default '', IDprov2 integer not null default 0,
+    precio3 numeric not null default 0, proveedor3 text not null default '', IDprov3 integer not null default 0,
+    precio4 numeric not null default 0, proveedor4 text not null default '', IDprov4 integer not null default 0,
+    precio5 numeric not null default 0, proveedor5 text not null default '', IDprov5 integer not null default 0,
+    precioselec numeric not null default 0
+);
+
+create function IS_InsertInsumos(id integer, Codigo text, Concepto text, Unidad text, Cantidad integer,
+                                 COSTO_MATERIAL real, COSTE_MO_DIRECTA real, GASTOS_SUBCONTRATOS real,
+                                 Categoria text, almacen text = '', MED_AUXI_SIS real = 0,
+                                 COSTE_MO_INDIRECTA real = 0, COSTE_OTROS_INDIRECTOS real = 0)
+    returns void language sql as $$
+    insert into is_insumos (IDobra, Codigo, Concepto, Unidad, Cantidad, MAT_cost, MANOOBRA_cost,
+                            EQUIPOHERRAMIENTA_cost, Categoria, almacen, MED_AUXI_SIS, COSTE_MO_INDIRECTA,
+                            COSTE_OTROS_INDIRECTOS, Cantidad_pendiente, cantidad_solicitada)
+    values ($1, $2, $3, $4, $5, $6, $7, $8, $9, $10, $11, $12, $13, $5, 0);
+$$;
+
+-- Supplier prices of an insumo, also put on the work's requisition lines of that Codigo.
+create function IS_InsumoPRec(idobra integer, codigo text, precio real, correoProveedor text, precio2 real,
+                              correoProve2 text, precio3 real, correoProv3 text, precio4 real, correoprov4 text,
+                              precio5 real, correoprov5 text, idprov1 integer, idprov2 integer, idprov3 integer,
+                              idprov4 integer, idprov5 integer, selec real) returns void language sql as $$
+    update is_insumos
+       set precio1 = $3, proveedor1 = $4, precio2 = $5, proveedor2 = $6, precio3 = $7, proveedor3 = $8,
+           precio4 = $9, proveedor4 = $10, precio5 = $11, proveedor5 = $12,
+           IDprov1 = $13, IDprov2 = $14, IDprov3 = $15, IDprov4 = $16, IDprov5 = $17, precioselec = $18
+     where IDobra = $1 and Codigo = $2;
+    update is_requisicionD
+       set precio1 = $3, proveedor1 = $4, precio2 = $5, proveedor2 = $6, precio3 = $7, proveedor3 = $8,
+           precio4 = $9, proveedor4 = $10, precio5 = $11, proveedor5 = $12,
+           IDprov1 = $13, IDprov2 = $14, IDprov3 = $15, IDprov4 = $16, IDprov5 = $17, precioselec = $18
+     where IDobra = $1 and Codigo = $2;
+$$;
+
+create function actualizacionSoloPrec(idobra integer, codigo text, precio real, precio2 real, precio3 real,
+                                      precio4 real, precio5 real, selec real) returns void language sql as $$
+    update is_insumos
+       set precio1 = $3, precio2 = $4, precio3 = $5, precio4 = $6, precio5 = $7, precioselec = $8
+     where IDobra = $1 and Codigo = $2;
+    update is_requisicionD
+       set precio1 = $3, precio2 = $4, precio3 = $5, precio4 = $6, precio5 = $7, precioselec = $8
+     where IDobra = $1 and Codigo = $2;
+$$;

@@ -129,7 +129,7 @@ namespace calnenix.Controllers
                 //Se abre la conexion 
                 bd.Open();
 
-                using (SqlCommand Mostrar = new SqlCommand("exec Is_ContadorProv @parametro", bd))
+                using (SqlCommand Mostrar = new SqlCommand("exec is_ContadorObra @parametro", bd))
                 {
                     Mostrar.Parameters.AddWithValue("@parametro", Parametro ?? "");
                     SqlDataReader leer = Mostrar.ExecuteReader();

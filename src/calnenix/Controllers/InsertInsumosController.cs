@@ -18,7 +18,9 @@ namespace calnenix.Controllers
             using (SqlConnection conStudy = new SqlConnection("Data Source=db.example;Initial Catalog=ExampleDb;User ID=example_user;Password=<password>"))
             {
                 
-                Insumos Insumos = new Insumos();
+                conStudy.Open();
+                foreach (Insumos Insumos in Insu)
+                {
                 int n_IDobra = Insumos.IDobra;
                 string n_Codigo = Insumos.Codigo;
                 string n_Descripcion = Insumos.Descripcion;
@@ -31,7 +33,6 @@ namespace calnenix.Controllers
 
 
 
-                conStudy.Open();
 
                 SqlCommand cmd = new SqlCommand("exec IS_InsertInsumos @IDobra,@Codigo,@Descripcion,@Unidad,@Cantidad,@MAT_cost,@MANOOBRA_cost,@EQUIPOHERRAMIENTA_cost,@Categoria", conStudy);
                 cmd.Parameters.AddWithValue("@IDobra", n_IDobra);
@@ -44,6 +45,7 @@ namespace calnenix.Controllers
                 cmd.Parameters.AddWithValue("@EQUIPOHERRAMIENTA_cost", n_EQUIPOHERRAMIENTA_cost);
                 cmd.Parameters.AddWithValue("@Categoria", n_Categoria ?? "");
                 cmd.ExecuteNonQuery();
+                }
                 conStudy.Close();
 
             }

@@ -354,3 +354,158 @@ create function actualizacionSoloPrec(idobra integer, codigo text, precio real, 
        set precio1 = $3, precio2 = $4, precio3 = $5, precio4 = $6, precio5 = $7, precioselec = $8
      where IDobra = $1 and Codigo = $2;
 $$;
+
+-- Purchase orders and their lines (comprasD.id is the purchase's id)
+create table Compras (
+    id serial primary key,
+    OC_PEDIDO text, Direccion text, Atencionde text, Transporte text, FormaPag text, Modalidad text,
+    TerminosPago text, Penalidad text, tcambio text, Proveedor text, Nombre text, NombreObra text,
+    NombreProveedor text, NombreRequisicion text,
+    subtotal real not null default 0, iva real not null default 0, total real not null default 0,
+    almacen text
+);
+
+create function IS_InsertCompra(OC_PEDIDO text, Direccion text, Atencionde text, Transporte text, FormaPag text,
+                                Modalidad text, TerminosPago text, Penalidad text, tcambio text, Proveedor text,
+                                Nombre text, NombreObra text, NombreProveedor text, NombreRequisicion text,
+                                subtotal real, iva real, total real, almacen text)
+    returns table (id integer) language sql as $$
+    insert into Compras (OC_PEDIDO, Direccion, Atencionde, Transporte, FormaPag, Modalidad, TerminosPago, Penalidad,
+                         tcambio, Proveedor, Nombre, NombreObra, NombreProveedor, NombreRequisicion, subtotal, iva,
+                         total, almacen)
+    values ($1, $2, $3, $4, $5, $6, $7, $8, $9, $10, $11, $12, $13, $14, $15, $16, $17, $18)
+    returning id;
+$$;
+
+create function procPG_Compras(pagina integer, parametro text) returns setof Compras language sql as $$
+    select * from Compras
+     where OC_PEDIDO ilike '%' || parametro || '%' or NombreProveedor ilike '%' || parametro || '%'
+        or NombreObra ilike '%' || parametro || '%'
+     order by id limit 15 offset (pagina - 1) * 15;
+$$;
+
+create function PG_Compras_registros(parametro text) returns table (NRegistros bigint) language sql as $$
+    select count(*) from Compras
+     where OC_PEDIDO ilike '%' || parametro || '%' or NombreProveedor ilike '%' || parametro || '%'
+        or NombreObra ilike '%' || parametro || '%';
+$$;
+
+create table comprasD (
+    id integer not null,
+    Cantidad integer not null default 0,
+    Cantidad_pendiente integer not null default 0,
+    Codigo text,
+    Descripcion text,
+    EQUIPOHERRAMIENTA_cost integer not null default 0,
+    Estatus text,
+    IDobra integer not null default 0,
+    MANOOBRA_cost integer not null default 0,
+    MAT_cost integer not null default 0,
+    Unidad text,
+    cantidad_solicitada integer not null default 0,
+    idrequisicion integer not null default 0,
+    fecha_entrega text,
+    PU real not null default 0,
+    importe numeric not null default 0,
+    Almacen text,
+    Impuesto1 real not null default 0
+);
+
+-- A line of purchase id from InsertCompraController (15 arguments).
+create function IS_InsertCompraD(id integer, Cantidad integer, Cantidad_pendiente integer, Codigo text,
+                                 Descripcion text, EQUIPOHERRAMIENTA_cost integer, Estatus text, IDobra integer,
+                                 MANOOBRA_cost integer, MAT_cost integer, Unidad text, cantidad_solicitada integer,
+                                 idrequisicion integer, fecha_entrega text, PU real) returns void language sql as $$
+    insert into comprasD (id, Cantidad, Cantidad_pendiente, Codigo, Descripcion, EQUIPOHERRAMIENTA_cost, Estatus,
+                          IDobra, MANOOBRA_cost, MAT_cost, Unidad, cantidad_solicitada, idrequisicion,
+                          fecha_entrega, PU, importe)
+    values ($1, $2, $3, $4, $5, $6, $7, $8, $9, $10, $11, $12, $13, $14, $15, $2 * $15::numeric);
+$$;
+
+-- A line of purchase ID for article Articulo at unit price Costo, from DefaultController (6 arguments).
+create function IS_InsertCompraD(ID integer, Cantidad integer, Almacen text, Articulo text, Costo real,
+                                 Impuesto1 real) returns void language sql as $$
+    insert into comprasD (id, Cantidad, Almacen, Codigo, PU, Impuesto1, importe)
+    values ($1, $2, $3, $4, $5, $6, $2 * $5::numeric);
+$$;
+
+-- Receptions of purchases and their products
+create table Recepcion (
+    id serial primary key,
+    REC_OC text,
+    Proveedor text,
+    ReferenciaProveedor text,
+    FechaREC text,
+    Almacen text,
+    ID_COMPRA integer not null,
+    Evidencia text,
+    Estatus text
+);
+
+create function InsertRecepcion(REC_OC text, Proveedor text, ReferenciaProveedor text, FechaREC text, Almacen text,
+                                ID_COMPRA integer, Evidencia text) returns table (id integer) language sql as $$
+    insert into Recepcion (REC_OC, Proveedor, ReferenciaProveedor, FechaREC, Almacen, ID_COMPRA, Evidencia)
+    values ($1, $2, $3, $4, $5, $6, $7)
+    returning id;
+$$;
+
+create table ProductREC (
+    ID_RECEPCION integer not null,
+    Cantidad integer, Cantidad_pendiente integer, Codigo text, Descripcion text, EQUIPOHERRAMIENTA_cost real,
+    Estatus text, IDobra integer, MANOOBRA_cost real, MAT_cost real, Unidad text, cantidad_solicitada text,
+    idrequisicion integer, fecha_entrega text, importe real, CantidadRecepcionada integer
+);
+
+create function insert_ProductREC(ID_RECEPCION integer, Cantidad integer, Cantidad_pendiente integer, Codigo text,
+                                  Descripcion text, EQUIPOHERRAMIENTA_cost real, Estatus text, IDobra integer,
+                                  MANOOBRA_cost real, MAT_cost real, Unidad text, cantidad_solicitada text,
+                                  idrequisicion integer, fecha_entrega text, importe real,
+                                  CantidadRecepcionada integer) returns void language sql as $$
+    insert into ProductREC values ($1, $2, $3, $4, $5, $6, $7, $8, $9, $10, $11, $12, $13, $14, $15, $16);
+$$;
+
+-- Supplier invoice data
+create table RecepcionDatos (
+    id serial primary key,
+    FacturaProveedor text,
+    fechaTomaRevision text,
+    Estatus text,
+    Proveedor text
+);
+
+create function Insert_RecepcionDatos(FacturaProveedor text, fechaTomaRevision text, Proveedor text)
+    returns void language sql as $$
+    insert into RecepcionDatos (FacturaProveedor, fechaTomaRevision, Proveedor) values ($1, $2, $3);
+$$;
+
+-- Warehouse movements
+create table Movimientos_Almacen (
+    id serial primary key,
+    Movimiento text,
+    Concepto text,
+    Cantidad real,
+    Clave_Art text,
+    Alm_Destino text
+);
+
+create function insertMovAlm(movimiento text, concepto text, cantidad real, claveArt text, almDestino text)
+    returns void language sql as $$
+    insert into Movimientos_Almacen (Movimiento, Concepto, Cantidad, Clave_Art, Alm_Destino) values ($1, $2, $3, $4, $5);
+$$;
+
+-- Transport data
+create table Demo_data (
+    id serial primary key,
+    Solicitud text,
+    referencia1 text,
+    referencia2 text,
+    transporte text,
+    chofer text,
+    estatus text,
+    Fecha text
+);
+
+create function nuevo_insert_Demo_Data(solicitud text, Referencia1 text, Referencia2 text, linea_transporte text,
+                                       chofer text, fecha_act text) returns void language sql as $$
+    insert into Demo_data (Solicitud, referencia1, referencia2, transporte, chofer, Fecha) values ($1, $2, $3, $4, $5, $6);
+$$;

@@ -9,7 +9,7 @@ port=${PORT:-8080}
 fcgi=${FCGI_PORT:-9081}
 mkdir -p "$run"
 bash "$top/scripts/stop.sh"
-as_postgres() { runuser -u postgres -- "$@"; }
+as_postgres() { (cd / && runuser -u postgres -- "$@"); }
 
 ver=$(ls /usr/lib/postgresql | sort -n | tail -1)
 if ! pg_ctlcluster "$ver" main status >/dev/null 2>&1; then

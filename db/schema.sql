@@ -47,7 +47,7 @@ create function IS_AltaArt(art text, des text, prec text, mcost text, catego tex
                            prove text, preUnitario real) returns void language sql as $$
     insert into Articulos (Articulo, Descripcion1, MonedaPrecio, MonedaCosto, Categoria, Impuesto1, Unidad,
                            Proveedor, Precio2, Alta, Estatus)
-    values (art, des, prec, mcost, catego, impu, unid, prove, preUnitario, current_date, 'Alta');
+    values (art, des, prec, mcost, catego, impu, unid, prove, preUnitario::text::numeric, current_date, 'Alta');
 $$;
 
 create function is_CambioArticulos(id integer, descripcion1 text, unidad text, precio text, categoria text)
@@ -329,29 +329,34 @@ create function IS_InsertInsumos(id integer, Codigo text, Concepto text, Unidad 
 $$;
 
 -- Supplier prices of an insumo, also put on the work's requisition lines of that Codigo.
+-- A real becomes numeric through its text, which keeps it to the cent (real::numeric keeps six digits).
 create function IS_InsumoPRec(idobra integer, codigo text, precio real, correoProveedor text, precio2 real,
                               correoProve2 text, precio3 real, correoProv3 text, precio4 real, correoprov4 text,
                               precio5 real, correoprov5 text, idprov1 integer, idprov2 integer, idprov3 integer,
                               idprov4 integer, idprov5 integer, selec real) returns void language sql as $$
     update is_insumos
-       set precio1 = $3, proveedor1 = $4, precio2 = $5, proveedor2 = $6, precio3 = $7, proveedor3 = $8,
-           precio4 = $9, proveedor4 = $10, precio5 = $11, proveedor5 = $12,
-           IDprov1 = $13, IDprov2 = $14, IDprov3 = $15, IDprov4 = $16, IDprov5 = $17, precioselec = $18
+       set precio1 = $3::text::numeric, proveedor1 = $4, precio2 = $5::text::numeric, proveedor2 = $6,
+           precio3 = $7::text::numeric, proveedor3 = $8, precio4 = $9::text::numeric, proveedor4 = $10,
+           precio5 = $11::text::numeric, proveedor5 = $12,
+           IDprov1 = $13, IDprov2 = $14, IDprov3 = $15, IDprov4 = $16, IDprov5 = $17, precioselec = $18::text::numeric
      where IDobra = $1 and Codigo = $2;
     update is_requisicionD
-       set precio1 = $3, proveedor1 = $4, precio2 = $5, proveedor2 = $6, precio3 = $7, proveedor3 = $8,
-           precio4 = $9, proveedor4 = $10, precio5 = $11, proveedor5 = $12,
-           IDprov1 = $13, IDprov2 = $14, IDprov3 = $15, IDprov4 = $16, IDprov5 = $17, precioselec = $18
+       set precio1 = $3::text::numeric, proveedor1 = $4, precio2 = $5::text::numeric, proveedor2 = $6,
+           precio3 = $7::text::numeric, proveedor3 = $8, precio4 = $9::text::numeric, proveedor4 = $10,
+           precio5 = $11::text::numeric, proveedor5 = $12,
+           IDprov1 = $13, IDprov2 = $14, IDprov3 = $15, IDprov4 = $16, IDprov5 = $17, precioselec = $18::text::numeric
      where IDobra = $1 and Codigo = $2;
 $$;
 
 create function actualizacionSoloPrec(idobra integer, codigo text, precio real, precio2 real, precio3 real,
                                       precio4 real, precio5 real, selec real) returns void language sql as $$
     update is_insumos
-       set precio1 = $3, precio2 = $4, precio3 = $5, precio4 = $6, precio5 = $7, precioselec = $8
+       set precio1 = $3::text::numeric, precio2 = $4::text::numeric, precio3 = $5::text::numeric,
+           precio4 = $6::text::numeric, precio5 = $7::text::numeric, precioselec = $8::text::numeric
      where IDobra = $1 and Codigo = $2;
     update is_requisicionD
-       set precio1 = $3, precio2 = $4, precio3 = $5, precio4 = $6, precio5 = $7, precioselec = $8
+       set precio1 = $3::text::numeric, precio2 = $4::text::numeric, precio3 = $5::text::numeric,
+           precio4 = $6::text::numeric, precio5 = $7::text::numeric, precioselec = $8::text::numeric
      where IDobra = $1 and Codigo = $2;
 $$;
 
@@ -419,14 +424,14 @@ create function IS_InsertCompraD(id integer, Cantidad integer, Cantidad_pendient
     insert into comprasD (id, Cantidad, Cantidad_pendiente, Codigo, Descripcion, EQUIPOHERRAMIENTA_cost, Estatus,
                           IDobra, MANOOBRA_cost, MAT_cost, Unidad, cantidad_solicitada, idrequisicion,
                           fecha_entrega, PU, importe)
-    values ($1, $2, $3, $4, $5, $6, $7, $8, $9, $10, $11, $12, $13, $14, $15, $2 * $15::numeric);
+    values ($1, $2, $3, $4, $5, $6, $7, $8, $9, $10, $11, $12, $13, $14, $15, $2 * $15::text::numeric);
 $$;
 
 -- A line of purchase ID for article Articulo at unit price Costo, from DefaultController (6 arguments).
 create function IS_InsertCompraD(ID integer, Cantidad integer, Almacen text, Articulo text, Costo real,
                                  Impuesto1 real) returns void language sql as $$
     insert into comprasD (id, Cantidad, Almacen, Codigo, PU, Impuesto1, importe)
-    values ($1, $2, $3, $4, $5, $6, $2 * $5::numeric);
+    values ($1, $2, $3, $4, $5, $6, $2 * $5::text::numeric);
 $$;
 
 -- Receptions of purchases and their products

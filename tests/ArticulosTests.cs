@@ -17,7 +17,7 @@ namespace calnenix.Tests
             await Api.Post("api/InsertArt", new
             {
                 Articulo = articulo, Descripcion1 = descripcion, MonedaPrecio = "MXN", MonedaCosto = "USD",
-                Categoria = "Plomeria", Impuesto1 = 16, Unidad = "pza", Proveedor = "PR01", Precio2 = 12.5
+                Categoria = "Plomeria", Impuesto1 = 16, Unidad = "pza", Proveedor = "PR01", Precio2 = 12345.67
             });
             var encontrados = await Api.Post("api/SelectARt", new { parametro = articulo, pagina = 1 });
             return encontrados.EnumerateArray().Single().GetProperty("ID").GetInt32();
@@ -40,7 +40,7 @@ namespace calnenix.Tests
             Assert.Equal("USD", leido.GetProperty("MonedaCosto").GetString());
             Assert.Equal("16", leido.GetProperty("Impuesto1").GetString());
             Assert.Equal("pza", leido.GetProperty("Unidad").GetString());
-            Assert.Equal("12.5", leido.GetProperty("Precio2").GetString());
+            Assert.Equal("12345.67", leido.GetProperty("Precio2").GetString());
             Assert.Equal("Alta", leido.GetProperty("Estatus").GetString());
             Assert.NotEqual("", leido.GetProperty("Alta").GetString());
 

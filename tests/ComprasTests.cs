@@ -30,7 +30,7 @@ namespace calnenix.Tests
                     {
                         OC_PEDIDO = oc + "-B", NombreProveedor = "Tubos del Sur", NombreObra = "Torre Norte", FormaPag = "Cheque",
                         subtotal = 75, iva = 12, total = 87, almacen = "ALM-1",
-                        Productos = new[] { new { Cantidad = 1, Codigo = "VAL1", Descripcion = "Valvula", PU = 7.5, IDobra = 1, idrequisicion = 2 } }
+                        Productos = new[] { new { Cantidad = 3, Codigo = "VAL1", Descripcion = "Valvula", PU = 12345.67, IDobra = 1, idrequisicion = 2 } }
                     }
                 }
             });
@@ -60,7 +60,7 @@ namespace calnenix.Tests
 
             var segunda = (await Lineas(ultima)).Single();
             Assert.Equal("VAL1", segunda.GetProperty("Codigo").GetString());
-            Assert.Equal(7.5m, Importe(segunda));
+            Assert.Equal(37037.01m, Importe(segunda));
 
             int primera = (await Buscar(oc)).Single(c => c.GetProperty("OC_PEDIDO").GetString() == oc).GetProperty("IDCOMPRA").GetInt32();
             var lineas = (await Lineas(primera)).ToDictionary(l => l.GetProperty("Codigo").GetString());
@@ -75,11 +75,11 @@ namespace calnenix.Tests
         {
             int id = await Crear(Api.Unique("OC-"));
 
-            await Api.Post("api/InsertaDetalleDecompra", new { ID = id, Cantidad = 3, Almacen = "ALM-1", Articulo = "TEE2", Costo = 4.25, Impuesto1 = 16 });
+            await Api.Post("api/InsertaDetalleDecompra", new { ID = id, Cantidad = 2, Almacen = "ALM-1", Articulo = "TEE2", Costo = 54321.09, Impuesto1 = 16 });
 
             var agregada = (await Lineas(id)).Single(l => l.GetProperty("Codigo").GetString() == "TEE2");
-            Assert.Equal(3, agregada.GetProperty("Cantidad").GetInt32());
-            Assert.Equal(12.75m, Importe(agregada));
+            Assert.Equal(2, agregada.GetProperty("Cantidad").GetInt32());
+            Assert.Equal(108642.18m, Importe(agregada));
             Assert.Equal(2, (await Lineas(id)).Length);
         }
 

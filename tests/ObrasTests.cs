@@ -149,24 +149,24 @@ namespace calnenix.Tests
 
             await Api.Post("api/PreciosInsumos", new[]
             {
-                new { articulo = "PVC2", IDobra = id, precio1 = 10.5, proveedor1 = "ventas@aceros.mx", precio2 = 11.0, proveedor2 = "ventas@tubos.mx", IDprov1 = 3, IDprov2 = 4, precioselec = 10.5 }
+                new { articulo = "PVC2", IDobra = id, precio1 = 12345.67, proveedor1 = "ventas@aceros.mx", precio2 = 11.0, proveedor2 = "ventas@tubos.mx", IDprov1 = 3, IDprov2 = 4, precioselec = 12345.67 }
             });
             var comparativa = (await Api.Get($"api/ComparativaCon?id={id}&Articulo=PVC2")).EnumerateArray().Single();
-            Assert.Equal(10.5m, comparativa.GetProperty("precio1").GetDecimal());
+            Assert.Equal(12345.67m, comparativa.GetProperty("precio1").GetDecimal());
             Assert.Equal("ventas@aceros.mx", comparativa.GetProperty("proveedor1").GetString());
             Assert.Equal("ventas@tubos.mx", comparativa.GetProperty("proveedor2").GetString());
             var linea = (await Api.Get("api/SelectRequisicionDet?id=" + requisicion)).EnumerateArray().Single();
-            Assert.Equal(10.5m, linea.GetProperty("precioselec").GetDecimal());
+            Assert.Equal(12345.67m, linea.GetProperty("precioselec").GetDecimal());
             Assert.Equal(4, linea.GetProperty("Precios")[1].GetProperty("Id").GetInt32());
 
             // Without a first provider only the prices change.
-            await Api.Post("api/PreciosInsumos", new[] { new { articulo = "PVC2", IDobra = id, precio1 = 9.5, proveedor1 = "", precio2 = 12.0, precioselec = 9.5 } });
+            await Api.Post("api/PreciosInsumos", new[] { new { articulo = "PVC2", IDobra = id, precio1 = 23456.78, proveedor1 = "", precio2 = 12.0, precioselec = 23456.78 } });
             comparativa = (await Api.Get($"api/ComparativaCon?id={id}&Articulo=PVC2")).EnumerateArray().Single();
-            Assert.Equal(9.5m, comparativa.GetProperty("precio1").GetDecimal());
+            Assert.Equal(23456.78m, comparativa.GetProperty("precio1").GetDecimal());
             Assert.Equal(12m, comparativa.GetProperty("precio2").GetDecimal());
             Assert.Equal("ventas@aceros.mx", comparativa.GetProperty("proveedor1").GetString());
             linea = (await Api.Get("api/SelectRequisicionDet?id=" + requisicion)).EnumerateArray().Single();
-            Assert.Equal(9.5m, linea.GetProperty("precioselec").GetDecimal());
+            Assert.Equal(23456.78m, linea.GetProperty("precioselec").GetDecimal());
             Assert.Equal("ventas@tubos.mx", linea.GetProperty("Precios")[1].GetProperty("proveedor").GetString());
         }
     }

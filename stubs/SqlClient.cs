@@ -4,7 +4,8 @@
 // connection strings name, and rewrites the two T-SQL forms the code uses:
 //   select top N ...       ->  select ... limit N
 //   exec name @a,@b        ->  select * from name(@a,@b)
-// Columns are looked up by name as Npgsql does it: exact name first, then ignoring case.
+// Columns are looked up by name as Npgsql does it: exact name first, then ignoring case. A transaction is
+// PostgreSQL's own: what is not committed is rolled back when the connection is disposed.
 using System.Text.RegularExpressions;
 using Npgsql;
 
@@ -21,6 +22,7 @@ namespace System.Data.SqlClient
         }
 
         public void Open() { Conexion.Open(); }
+        public SqlTransaction BeginTransaction() { return new SqlTransaction(Conexion.BeginTransaction()); }
         public void Close() { Conexion.Close(); }
         public void Dispose() { Conexion.Dispose(); }
     }
@@ -39,6 +41,11 @@ namespace System.Data.SqlClient
             comando = new NpgsqlCommand(Traducir(cmdText), connection.Conexion);
         }
 
+        public SqlCommand(string cmdText, SqlConnection connection, SqlTransaction transaction)
+        {
+            comando = new NpgsqlCommand(Traducir(cmdText), connection.Conexion, transaction.Transaccion);
+        }
+
         public NpgsqlParameterCollection Parameters { get { return comando.Parameters; } }
 
         public SqlDataReader ExecuteReader() { return new SqlDataReader(comando.ExecuteReader()); }
@@ -53,6 +60,18 @@ namespace System.Data.SqlClient
             sql = Top.Replace(sql, "select $2 limit $1");
             return Exec.Replace(sql, "select * from $1($2)");
         }
+    }
+
+    public class SqlTransaction
+    {
+        internal readonly NpgsqlTransaction Transaccion;
+
+        internal SqlTransaction(NpgsqlTransaction transaccion)
+        {
+            Transaccion = transaccion;
+        }
+
+        public void Commit() { Transaccion.Commit(); }
     }
 
     public class SqlDataReader : IDisposable

@@ -29,7 +29,7 @@ namespace calnenix.Tests
                     new
                     {
                         OC_PEDIDO = oc + "-B", NombreProveedor = "Tubos del Sur", NombreObra = "Torre Norte", FormaPag = "Cheque",
-                        subtotal = 75, iva = 12, total = 87, almacen = "ALM-1",
+                        subtotal = 75.25, iva = 12.04, total = 87.29, almacen = "ALM-1",
                         Productos = new[] { new { Cantidad = 3, Codigo = "VAL1", Descripcion = "Valvula", PU = 12345.67, IDobra = 1, idrequisicion = 2 } }
                     }
                 }
@@ -92,11 +92,12 @@ namespace calnenix.Tests
             var listada = (await Api.Get("api/SelectCompras")).EnumerateArray().Single(c => c.GetProperty("IDCOMPRA").GetInt32() == id);
             Assert.Equal(oc + "-B", listada.GetProperty("OC_PEDIDO").GetString());
             Assert.Equal("Tubos del Sur", listada.GetProperty("NombreProveedor").GetString());
-            Assert.Equal(87, listada.GetProperty("total").GetDouble());
+            Assert.Equal(87.29, listada.GetProperty("total").GetDouble());
 
             var encontrada = (await Buscar(oc + "-B")).Single();
             Assert.Equal(id, encontrada.GetProperty("IDCOMPRA").GetInt32());
             Assert.Equal("Cheque", encontrada.GetProperty("FormaPag").GetString());
+            Assert.Equal((75.25, 12.04, 87.29), (encontrada.GetProperty("subtotal").GetDouble(), encontrada.GetProperty("iva").GetDouble(), encontrada.GetProperty("total").GetDouble()));
             Assert.Equal(1, (await Api.Get("api/COmpraSelectreg?Parametro=" + oc + "-B")).GetInt32());
             Assert.Equal(2, (await Api.Get("api/COmpraSelectreg?Parametro=" + oc)).GetInt32());
         }

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Net;
 using System.Text.Json;
 using System.Threading.Tasks;
 using Xunit;
@@ -82,6 +83,9 @@ namespace calnenix.Tests
             await Api.Post("api/REQUISISIONINSERT", new { requisicion = codigo, idObra = id, almacen });
 
             Assert.Equal(codigo.TrimEnd('1') + "2", (await PorId(id)).GetProperty("NextRequi").GetString());
+
+            await Api.Post("api/REQUISISIONINSERT", new { requisicion = codigo + "9", idObra = id, almacen });
+            Assert.Equal(codigo.TrimEnd('1') + "20", (await PorId(id)).GetProperty("NextRequi").GetString());
         }
 
         [Fact]
@@ -93,6 +97,22 @@ namespace calnenix.Tests
             Assert.Equal(nombre, (await PorId(id)).GetProperty("nombreObra").GetString());
             Assert.Equal(2, (await Api.Get("api/Garantias_ObrasSelect?id=" + id)).GetArrayLength());
             Assert.Equal(2, (await Api.Get("api/SelectInsumos?idObra=" + id)).GetArrayLength());
+        }
+
+        // A missing list is refused; a list that breaks midway leaves no part of the work behind.
+        [Theory]
+        [InlineData("api/InsertObraNueva")]
+        [InlineData("api/Recepcion_insert")]
+        public async Task WorkIsStoredWholeOrNotAtAll(string ruta)
+        {
+            string codigo = Api.Unique("OB-");
+            var sinInsumos = new { nombreObra = "Sin insumos", codigoObra = codigo, Garantias = new[] { new { name = "Anticipo", valor = "10" } } };
+            Assert.Equal(HttpStatusCode.BadRequest, (await Api.Http.PostAsync(ruta, Api.Json(sinInsumos))).StatusCode);
+
+            var garantiaVacia = new { nombreObra = "Garantia vacia", codigoObra = codigo, Garantias = new[] { new { name = "Anticipo", valor = "10" }, null }, ExplosionInsumos = new object[0] };
+            Assert.False((await Api.Http.PostAsync(ruta, Api.Json(garantiaVacia))).IsSuccessStatusCode);
+
+            Assert.Equal(0, (await Api.Get("api/NregistrosObra?Parametro=" + codigo)).GetInt32());
         }
 
         [Fact]

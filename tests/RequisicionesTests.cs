@@ -50,6 +50,12 @@ namespace calnenix.Tests
                 .ToDictionary(r => int.Parse(r.GetProperty("requisicion").GetString()), r => r.GetProperty("NombreRequisicion").GetString());
             Assert.Equal(codigo, encontradas[primera]);
             Assert.Equal(codigo.TrimEnd('1') + "2", encontradas[segunda]);
+
+            string sinDigito = Api.Unique("REQ") + "-A";
+            await Crear(sinDigito);
+            int repetida = await Crear(sinDigito);
+            Assert.Equal(sinDigito + "1", (await Api.Post("api/IS_SElectRequisPG", new { parametro = sinDigito, pagina = 1 })).EnumerateArray()
+                .Single(r => r.GetProperty("requisicion").GetString() == repetida.ToString()).GetProperty("NombreRequisicion").GetString());
         }
 
         [Fact]

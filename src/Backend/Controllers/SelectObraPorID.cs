@@ -31,10 +31,10 @@ namespace calnenix.Controllers
                     while (reader.Read())
                     {
                         q1 = Convert.ToString(reader["requisicion1"]);
-                        digitos = q1.Substring(q1.Length-1, 1);
-                        int ndigitos = Convert.ToInt32(digitos);
-                        int jk = ndigitos + 1;
-                        next = q1.Remove(q1.Length - 1) + Convert.ToString(jk);
+                        digitos = System.Text.RegularExpressions.Regex.Match(q1, @"\d*$").Value;
+                        long ndigitos = digitos == "" ? 0 : Convert.ToInt64(digitos);
+                        long jk = ndigitos + 1;
+                        next = q1.Substring(0, q1.Length - digitos.Length) + Convert.ToString(jk).PadLeft(digitos.Length, '0');
                     }
                     reader.Close();
 

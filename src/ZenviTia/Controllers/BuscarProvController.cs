@@ -15,6 +15,8 @@ namespace calnenix.Controllers
         [Route("api/SelectProv")]
         public HttpResponseMessage SelectProv([FromBody] Buscararticulos Buscararticulos)
         {
+            if (Buscararticulos == null)
+                return Request.CreateResponse(HttpStatusCode.BadRequest, "Error:");
 
             List<BuscarProveedor> Compras = new List<BuscarProveedor>();
             int pagina = Buscararticulos.pagina;

@@ -15,6 +15,8 @@ namespace calnenix.Controllers
         [Route("api/Busqalmacen")]
         public HttpResponseMessage selevObra([FromBody] Buscararticulos Buscararticulos)
         {
+            if (Buscararticulos == null)
+                return Request.CreateResponse(HttpStatusCode.BadRequest, "Error:");
 
             List<AlmacenSelect> Almacenes = new List<AlmacenSelect>();
             int pagina = Buscararticulos.pagina;

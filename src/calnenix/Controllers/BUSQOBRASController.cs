@@ -18,6 +18,8 @@ namespace calnenix.Controllers
 
         public HttpResponseMessage selevObra([FromBody] Buscararticulos Buscararticulos)
         {
+            if (Buscararticulos == null)
+                return Request.CreateResponse(HttpStatusCode.BadRequest, "Error:");
             List<calnenix.Models.Obras> tabla = new List<Obras>();
             int pag = Buscararticulos.pagina;
             string parametro = Buscararticulos.parametro;

@@ -45,9 +45,9 @@ namespace calnenix.Controllers
                             NombreObra = Convert.ToString(leer["NombreObra"]),
                             NombreProveedor= Convert.ToString(leer["NombreProveedor"]),
                             NombreRequisicion= Convert.ToString(leer["NombreRequisicion"]),
-                            subtotal= Convert.ToInt32(leer["subtotal"]),
-                            iva = Convert.ToInt32(leer["iva"]),
-                            total = Convert.ToInt32(leer["total"]),
+                            subtotal= Convert.ToSingle(leer["subtotal"]),
+                            iva = Convert.ToSingle(leer["iva"]),
+                            total = Convert.ToSingle(leer["total"]),
                             IDCOMPRA = Convert.ToInt32(leer["id"]),
                             Estatus = "Pendiente",
                            

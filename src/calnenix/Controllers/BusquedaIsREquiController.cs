@@ -18,6 +18,8 @@ namespace calnenix.Controllers
 
         public HttpResponseMessage IS_SElectRequisPG([FromBody] Buscararticulos Buscararticulos)
         {
+            if (Buscararticulos == null)
+                return Request.CreateResponse(HttpStatusCode.BadRequest, "Error:");
             List<calnenix.Models.RequisSelect> consulta = new List<RequisSelect>();
 
             int pag = Buscararticulos.pagina;

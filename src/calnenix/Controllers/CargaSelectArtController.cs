@@ -18,6 +18,8 @@ namespace calnenix.Controllers
         [Route("api/SelectARt")]
         public HttpResponseMessage Buscararticulos([FromBody] Buscararticulos Buscararticulos)
         {
+            if (Buscararticulos == null)
+                return Request.CreateResponse(HttpStatusCode.BadRequest, "Error:");
             List<calnenix.Models.ArticulosSelect> Buscararticulos2 = new List<ArticulosSelect>();
             int pag = Buscararticulos.pagina;
             string parametro = Buscararticulos.parametro;

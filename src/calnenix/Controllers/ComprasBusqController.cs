@@ -16,6 +16,8 @@ namespace calnenix.Controllers
         [Route("api/COmpraSelect")]
         public HttpResponseMessage COmpraSelect([FromBody] Buscararticulos Buscararticulos)
         {
+            if (Buscararticulos == null)
+                return Request.CreateResponse(HttpStatusCode.BadRequest, "Error:");
             List<calnenix.Models.Compras> Buscararticulos3 = new List<Compras>();
             int pag = Buscararticulos.pagina;
             string parametro = Buscararticulos.parametro;
@@ -49,9 +51,9 @@ namespace calnenix.Controllers
                             NombreObra = Convert.ToString(leer["NombreObra"]),
                             NombreProveedor = Convert.ToString(leer["NombreProveedor"]),
                             NombreRequisicion = Convert.ToString(leer["NombreRequisicion"]),
-                            subtotal = Convert.ToInt32(leer["subtotal"]),
-                            iva = Convert.ToInt32(leer["iva"]),
-                            total = Convert.ToInt32(leer["total"]),
+                            subtotal = Convert.ToSingle(leer["subtotal"]),
+                            iva = Convert.ToSingle(leer["iva"]),
+                            total = Convert.ToSingle(leer["total"]),
                             IDCOMPRA = Convert.ToInt32(leer["id"]),
                         });
 

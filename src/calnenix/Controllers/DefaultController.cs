@@ -17,6 +17,8 @@ namespace calnenix.Controllers
         [Route("api/InsertaDetalleDecompra")]
         public HttpResponseMessage InsertaDetalleDecompra([FromBody] DetalleCompras DetalleCompras)
         {
+            if (DetalleCompras == null)
+                return Request.CreateResponse(HttpStatusCode.BadRequest, "Error:");
             Int32 ID = DetalleCompras.ID;
             Int32 Cantidad = DetalleCompras.Cantidad;
             string Almacen = DetalleCompras.Almacen;

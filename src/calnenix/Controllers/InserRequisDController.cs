@@ -15,6 +15,8 @@ namespace calnenix.Controllers
         [System.Web.Http.Route("api/REQUISISIONINSERTD")]
         public HttpResponseMessage REQUISISIONINSERTD([FromBody] REquisD REquisD)
         {
+            if (REquisD == null)
+                return Request.CreateResponse(HttpStatusCode.BadRequest, "Error:");
             int id = REquisD.idrequisicion;
             int Cantidad = REquisD.Cantidad;
             int Cantidad_pendiente= REquisD.Cantidad_pendiente;

@@ -14,6 +14,8 @@ namespace calnenix.Controllers
         [System.Web.Http.Route("api/InsertDataBiis")]
         public HttpResponseMessage InsertDataBiis([FromBody] InsertDataBiis InsertDataBiis)
         {
+            if (InsertDataBiis == null)
+                return Request.CreateResponse(HttpStatusCode.BadRequest, "Error:");
             string n_solicitud = InsertDataBiis.Solicitud;
             string n_Referencia1 = InsertDataBiis.Referencia1;
             string n_Referencia2 = InsertDataBiis.Referencia2;

@@ -14,6 +14,8 @@ namespace calnenix.Controllers
         [System.Web.Http.Route("api/InsertCompranueva")]
         public HttpResponseMessage InsertCompranueva([FromBody] OC OC)
         {
+            if (OC == null)
+                return Request.CreateResponse(HttpStatusCode.BadRequest, "Error:");
             int idCompra = 0;
 
             foreach (ProveedorOC proveedorOC in OC.Proveedor)
@@ -41,7 +43,8 @@ namespace calnenix.Controllers
                 {
                     string cadena2 = "";
                     conStudy.Open();
-                    SqlCommand cmd = new SqlCommand("exec IS_InsertCompra @OC_PEDIDO,@Direccion,@Atencionde,@Transporte,@FormaPag,@Modalidad,@TerminosPago,@Penalidad,@tcambio,@Proveedor,@Nombre,@NombreObra,@NombreProveedor,@NombreRequisicion,@subtotal,@iva,@total,@almacen", conStudy);
+                    SqlTransaction transaccion = conStudy.BeginTransaction();
+                    SqlCommand cmd = new SqlCommand("exec IS_InsertCompra @OC_PEDIDO,@Direccion,@Atencionde,@Transporte,@FormaPag,@Modalidad,@TerminosPago,@Penalidad,@tcambio,@Proveedor,@Nombre,@NombreObra,@NombreProveedor,@NombreRequisicion,@subtotal,@iva,@total,@almacen", conStudy, transaccion);
                     cmd.Parameters.AddWithValue("@OC_PEDIDO", OC_PEDIDO ?? "");
                     cmd.Parameters.AddWithValue("@Direccion", Direccion ?? "");
                     cmd.Parameters.AddWithValue("@Atencionde", Atencionde ?? "");
@@ -91,7 +94,7 @@ namespace calnenix.Controllers
                             string fecha_entrega = item5.fecha_entrega;
                             float PU = item5.PU;
 
-                            SqlCommand cmd3 = new SqlCommand("exec IS_InsertCompraD @id,@Cantidad,@Cantidad_pendiente,@Codigo,@Descripcion,@EQUIPOHERRAMIENTA_cost,@Estatus,@IDobra,@MANOOBRA_cost,@MAT_cost,@Unidad,@cantidad_solicitada,@idrequisicion,@fecha_entrega,@PU", conStudy);
+                            SqlCommand cmd3 = new SqlCommand("exec IS_InsertCompraD @id,@Cantidad,@Cantidad_pendiente,@Codigo,@Descripcion,@EQUIPOHERRAMIENTA_cost,@Estatus,@IDobra,@MANOOBRA_cost,@MAT_cost,@Unidad,@cantidad_solicitada,@idrequisicion,@fecha_entrega,@PU", conStudy, transaccion);
                             cmd3.Parameters.AddWithValue("@id", id);
                             cmd3.Parameters.AddWithValue("@Cantidad", Cantidad);
                             cmd3.Parameters.AddWithValue("@Cantidad_pendiente", Cantidad_pendiente);
@@ -112,6 +115,7 @@ namespace calnenix.Controllers
 
 
                     }
+                    transaccion.Commit();
                     conStudy.Close();
                 }
 

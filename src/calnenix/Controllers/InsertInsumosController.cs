@@ -14,6 +14,8 @@ namespace calnenix.Controllers
         [System.Web.Http.Route("api/insumos")]
         public HttpResponseMessage Insumosinsert([FromBody] Insumos[] Insu)
         {
+            if (Insu == null)
+                return Request.CreateResponse(HttpStatusCode.BadRequest, "Error:");
 
             using (SqlConnection conStudy = new SqlConnection("Data Source=db.example;Initial Catalog=ExampleDb;User ID=example_user;Password=<password>"))
             {

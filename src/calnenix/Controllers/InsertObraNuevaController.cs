@@ -13,6 +13,8 @@ namespace calnenix.Controllers
         [System.Web.Http.Route("api/InsertObraNueva")]
         public HttpResponseMessage InsertObra([FromBody] Obra_nueva Obra_nueva)
         {
+            if (Obra_nueva == null || Obra_nueva.Garantias == null || Obra_nueva.ExplosionInsumos == null)
+                return Request.CreateResponse(HttpStatusCode.BadRequest, "Error:");
             string nombreObra = Obra_nueva.nombreObra;
             string codigoObra = Obra_nueva.codigoObra;
             string SocioCliente = Obra_nueva.SocioCliente;
@@ -78,8 +80,9 @@ namespace calnenix.Controllers
                 string Almacen = "";
                 string clave = "";
                 conStudy.Open();
+                SqlTransaction transaccion = conStudy.BeginTransaction();
 
-                SqlCommand cmd = new SqlCommand("exec IS_InsertObra @nombreObra,@codigoObra,@SocioCliente,@Anticipo,@LicitacionAdjudicacion,@ValorGarantia,@PorcentajeAnticipo,@Observacion,@TazonSocialCliente,@RFC,@Fecha_SolApertura,@DireccionRazonsocial,@descripcionOT,@tipoObra,@estatus,@anioApertura,@codigoCliente,@NombreCliente,@CTEHabitual,@CodOferta,@TipoMoneda,@CodEmpleadoJefeObra,@DuracionEstimada,@Importe,@HorasPropuesas,@TipoCambio,@FactMateriales,@FactManoObra,@FactEquipos,@DLSFactManoObra,@CostMateriales,@DLSMateriales,@CostEquipos,@PorcEquipos,@DLSEquipos,@CostMODirecta,@PorcMODirecta,@DLSMODirecta,@CostSubcontratas,@PorcSubcontratas,@DLSSubcontratas,@CostMedAuxSys,@PorcMedAuxSys,@DLSMedAuxSys,@CostMOIndirecta,@DLSMOIndirecta,@CostOtrosIndirectos,@PorcOtrosIndirectos,@DLSOtrosIndirectos,@CosteTotal,@PorcMargenBruto,@PorcGastosOficinasCentrales,@GastosFinancieros,@PorcGastosFinancieros,@MargenNeto,@PorcMargenNeto", conStudy);
+                SqlCommand cmd = new SqlCommand("exec IS_InsertObra @nombreObra,@codigoObra,@SocioCliente,@Anticipo,@LicitacionAdjudicacion,@ValorGarantia,@PorcentajeAnticipo,@Observacion,@TazonSocialCliente,@RFC,@Fecha_SolApertura,@DireccionRazonsocial,@descripcionOT,@tipoObra,@estatus,@anioApertura,@codigoCliente,@NombreCliente,@CTEHabitual,@CodOferta,@TipoMoneda,@CodEmpleadoJefeObra,@DuracionEstimada,@Importe,@HorasPropuesas,@TipoCambio,@FactMateriales,@FactManoObra,@FactEquipos,@DLSFactManoObra,@CostMateriales,@DLSMateriales,@CostEquipos,@PorcEquipos,@DLSEquipos,@CostMODirecta,@PorcMODirecta,@DLSMODirecta,@CostSubcontratas,@PorcSubcontratas,@DLSSubcontratas,@CostMedAuxSys,@PorcMedAuxSys,@DLSMedAuxSys,@CostMOIndirecta,@DLSMOIndirecta,@CostOtrosIndirectos,@PorcOtrosIndirectos,@DLSOtrosIndirectos,@CosteTotal,@PorcMargenBruto,@PorcGastosOficinasCentrales,@GastosFinancieros,@PorcGastosFinancieros,@MargenNeto,@PorcMargenNeto", conStudy, transaccion);
                 cmd.Parameters.AddWithValue("@nombreObra", nombreObra ?? "");
                 cmd.Parameters.AddWithValue("@codigoObra", codigoObra ?? "");
                 cmd.Parameters.AddWithValue("@SocioCliente", SocioCliente ?? "");
@@ -155,7 +158,7 @@ namespace calnenix.Controllers
                         string name = garantias.name;
                         string valor = garantias.valor;
 
-                        SqlCommand cmd2 = new SqlCommand("exec insert_Garantia @id,@name,@valor", conStudy);
+                        SqlCommand cmd2 = new SqlCommand("exec insert_Garantia @id,@name,@valor", conStudy, transaccion);
                         cmd2.Parameters.AddWithValue("@id", id);
                         cmd2.Parameters.AddWithValue("@name", name ?? "");
                         cmd2.Parameters.AddWithValue("@valor", valor ?? "");
@@ -179,7 +182,7 @@ namespace calnenix.Controllers
                         float COSTE_MO_INDIRECTA = Insumos.COSTE_MO_INDIRECTA;
                         float COSTE_OTROS_INDIRECTOS = Insumos.COSTE_OTROS_INDIRECTOS;
 
-                        SqlCommand cmd3 = new SqlCommand("exec IS_InsertInsumos @id,@Codigo,@Concepto,@Unidad,@Cantidad,@COSTO_MATERIAL,@COSTE_MO_DIRECTA,@GASTOS_SUBCONTRATOS,@Categoria,@almacen,@MED_AUXI_SIS,@COSTE_MO_INDIRECTA,@COSTE_OTROS_INDIRECTOS", conStudy);
+                        SqlCommand cmd3 = new SqlCommand("exec IS_InsertInsumos @id,@Codigo,@Concepto,@Unidad,@Cantidad,@COSTO_MATERIAL,@COSTE_MO_DIRECTA,@GASTOS_SUBCONTRATOS,@Categoria,@almacen,@MED_AUXI_SIS,@COSTE_MO_INDIRECTA,@COSTE_OTROS_INDIRECTOS", conStudy, transaccion);
                         cmd3.Parameters.AddWithValue("@id", id);
                         cmd3.Parameters.AddWithValue("@Codigo", Codigo_insumos ?? "");
                         cmd3.Parameters.AddWithValue("@Concepto", Concepto ?? "");
@@ -199,6 +202,7 @@ namespace calnenix.Controllers
                    
                 }
 
+                   transaccion.Commit();
                    conStudy.Close();
 
 

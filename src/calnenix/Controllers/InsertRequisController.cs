@@ -17,6 +17,8 @@ namespace calnenix.Controllers
         [System.Web.Http.Route("api/REQUISISIONINSERT")]
         public HttpResponseMessage REQUISISIONINSERT([FromBody] Requisi Requisi)
         {
+            if (Requisi == null)
+                return Request.CreateResponse(HttpStatusCode.BadRequest, "Error:");
             string requisicio = Requisi.requisicion;
             string NombreRequisicion = Requisi.NombreRequisicion;
             int idObra = Requisi.idObra;
@@ -76,11 +78,11 @@ namespace calnenix.Controllers
                     int ietima, ietima2;
                     ietima = 5;
                     ietima2 = 10;
-                    cad3 = requisicio.Substring(requisicio.Length - 1, 1);
-                    int num1 = System.Convert.ToInt32(cad3);
-                    int num3 = num1 + 1;
-                    string nametemp = System.Convert.ToString(num3);
-                    string cad4 = requisicio.Remove(requisicio.Length - 1) + nametemp;
+                    cad3 = System.Text.RegularExpressions.Regex.Match(requisicio, @"\d*$").Value;
+                    long num1 = cad3 == "" ? 0 : System.Convert.ToInt64(cad3);
+                    long num3 = num1 + 1;
+                    string nametemp = System.Convert.ToString(num3).PadLeft(cad3.Length, '0');
+                    string cad4 = requisicio.Substring(0, requisicio.Length - cad3.Length) + nametemp;
 
                     SqlCommand cmd = new SqlCommand("exec Insert_is_requisicion @requisicion,@NombreRequisicion,@idObra,@nombreObra,@solicita,@Observaciones,@almacen", conStudy);
                     cmd.Parameters.AddWithValue("@requisicion", cad4);

@@ -14,6 +14,8 @@ namespace calnenix.Controllers
         [System.Web.Http.Route("api/Insert_RecepcionDatos")]
         public HttpResponseMessage Insert_RecepcionDatos([FromBody] RecepcionDatos RecepcionDatos)
         {
+            if (RecepcionDatos == null)
+                return Request.CreateResponse(HttpStatusCode.BadRequest, "Error:");
 
             string n_FacturaProveedor = RecepcionDatos.FacturaProveedor;
             string n_fechaTomaRevision = RecepcionDatos.fechaTomaRevision;

@@ -13,6 +13,8 @@ namespace calnenix.Controllers
         [Route("api/Movimientos_Almacen")]
         public HttpResponseMessage  Movimientos_Almacen([FromBody] Movimientos_Almacen Movimientos_Almacen)
         {
+            if (Movimientos_Almacen == null)
+                return Request.CreateResponse(HttpStatusCode.BadRequest, "Error:");
             string movimiento = Movimientos_Almacen.Movimiento;//cliente
             string concepto = Movimientos_Almacen.Concepto;//Entrada/salida
             float cantidad = Movimientos_Almacen.Cantidad;//Ejem:100

@@ -14,6 +14,8 @@ namespace calnenix.Controllers
         [Route("api/PreciosInsumos")]
         public HttpResponseMessage Precios([FromBody] Precios[] Precios1)
         {
+            if (Precios1 == null)
+                return Request.CreateResponse(HttpStatusCode.BadRequest, "Error:");
 
             foreach (var Tablaprecios in Precios1)
             {

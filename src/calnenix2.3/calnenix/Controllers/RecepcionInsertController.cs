@@ -16,6 +16,8 @@ namespace calnenix.Controllers
         [Route("api/RecepcionInsert")]
         public HttpResponseMessage RecepcionInsert([FromBody] RecepcionInsert RecepcionInsert)
         {
+            if (RecepcionInsert == null)
+                return Request.CreateResponse(HttpStatusCode.BadRequest, "Error:");
 
             string REC_OC = RecepcionInsert.REC_OC;                  
             string Proveedor = RecepcionInsert.Proveedor;
@@ -32,8 +34,9 @@ namespace calnenix.Controllers
             using (SqlConnection cnn = new SqlConnection("Data Source=SQL5063.site4now.net;Initial Catalog=<database>;User ID=<user>;Password=<password>")) //ruta de coneccion
             {
             cnn.Open(); //abrimos la coneccion a la db
+            SqlTransaction transaccion = cnn.BeginTransaction();
                         //creamos un objeto de tipo comando SQL
-            SqlCommand cmd = new SqlCommand("exec InsertRecepcion @REC_OC,@Proveedor,@ReferenciaProveedor,@FechaREC,@Almacen,@ID_COMPRA,@Evidencia", cnn);
+            SqlCommand cmd = new SqlCommand("exec InsertRecepcion @REC_OC,@Proveedor,@ReferenciaProveedor,@FechaREC,@Almacen,@ID_COMPRA,@Evidencia", cnn, transaccion);
             cmd.Parameters.AddWithValue("@REC_OC", REC_OC ?? "");
             cmd.Parameters.AddWithValue("@Proveedor", Proveedor ?? "");
             cmd.Parameters.AddWithValue("@ReferenciaProveedor", ReferenciaProveedor ?? "");
@@ -72,7 +75,7 @@ namespace calnenix.Controllers
                 int CantidadRecepcionada = Producto.CantidadRecepcionada;
 
                 //creamos un objeto de tipo comando SQL
-                SqlCommand cmd2 = new SqlCommand("exec insert_ProductREC @ID_RECEPCION,@Cantidad,@Cantidad_pendiente,@Codigo,@Descripcion,@EQUIPOHERRAMIENTA_cost,@Estatus,@IDobra,@MANOOBRA_cost,@MAT_cost,@Unidad,@cantidad_solicitada,@idrequisicion,@fecha_entrega,@importe,@CantidadRecepcionada", cnn);
+                SqlCommand cmd2 = new SqlCommand("exec insert_ProductREC @ID_RECEPCION,@Cantidad,@Cantidad_pendiente,@Codigo,@Descripcion,@EQUIPOHERRAMIENTA_cost,@Estatus,@IDobra,@MANOOBRA_cost,@MAT_cost,@Unidad,@cantidad_solicitada,@idrequisicion,@fecha_entrega,@importe,@CantidadRecepcionada", cnn, transaccion);
                 cmd2.Parameters.AddWithValue("@ID_RECEPCION", ID_RECEPCION);
                 cmd2.Parameters.AddWithValue("@Cantidad", Cantidad);
                 cmd2.Parameters.AddWithValue("@Cantidad_pendiente", Cantidad_pendiente);
@@ -97,6 +100,7 @@ namespace calnenix.Controllers
             }
             }
                     
+                    transaccion.Commit();
                     cnn.Close(); // cerramos la coneccion
 
             return Request.CreateResponse(HttpStatusCode.OK, NUM); // enviamos el id de la recepcion

@@ -13,6 +13,8 @@ namespace calnenix.Controllers
         [Route("api/Recepcion_insert")]
         public HttpResponseMessage InsertObra([FromBody] Obra_nueva Obra_nueva)
         {
+            if (Obra_nueva == null || Obra_nueva.Garantias == null || Obra_nueva.ExplosionInsumos == null)
+                return Request.CreateResponse(HttpStatusCode.BadRequest, "Error:");
              string nombreObra                      = Obra_nueva.nombreObra;
              string codigoObra                    =  Obra_nueva.codigoObra;
              string SocioCliente                  =  Obra_nueva.SocioCliente;
@@ -79,6 +81,7 @@ namespace calnenix.Controllers
             using (SqlConnection cnn = new SqlConnection(cadenaConexion)) //inicializa la coneccion con la DB
             {
             cnn.Open(); //abrimos la coneccion a la db
+            SqlTransaction transaccion = cnn.BeginTransaction();
 
             //creamos un objeto de tipo comando SQL
             SqlCommand cmd = new SqlCommand("exec IS_InsertObra @nombreObra," +
@@ -135,7 +138,7 @@ namespace calnenix.Controllers
                            "@GastosFinancieros, " +
                            "@PorcGastosFinancieros, " +
                            "@MargenNeto, " +
-                           "@PorcMargenNeto", cnn);
+                           "@PorcMargenNeto", cnn, transaccion);
             cmd.Parameters.AddWithValue("@nombreObra", nombreObra ?? "");
             cmd.Parameters.AddWithValue("@codigoObra", codigoObra ?? "");
             cmd.Parameters.AddWithValue("@SocioCliente", SocioCliente ?? "");
@@ -211,7 +214,7 @@ namespace calnenix.Controllers
                   string  valor = Garantias.valor;
 
             //creamos un objeto de tipo comando SQL
-            SqlCommand cmd2 = new SqlCommand("exec insert_Garantia @numero,@name,@valor", cnn);
+            SqlCommand cmd2 = new SqlCommand("exec insert_Garantia @numero,@name,@valor", cnn, transaccion);
             cmd2.Parameters.AddWithValue("@numero", numero);
             cmd2.Parameters.AddWithValue("@name", name ?? "");
             cmd2.Parameters.AddWithValue("@valor", valor ?? "");
@@ -243,7 +246,7 @@ namespace calnenix.Controllers
                                    "@COSTO_MATERIAL," +
                                    "@COSTE_MO_DIRECTA," +
                                    "@GASTOS_SUBCONTRATOS," +
-                                   "@Categoria", cnn);
+                                   "@Categoria", cnn, transaccion);
                     cmd3.Parameters.AddWithValue("@numero", numero);
                     cmd3.Parameters.AddWithValue("@Codigo", Codigo ?? "");
                     cmd3.Parameters.AddWithValue("@Concepto", Concepto ?? "");
@@ -264,6 +267,7 @@ namespace calnenix.Controllers
 
         }
 
+            transaccion.Commit();
             cnn.Close(); // cerramos la coneccion
 
             return Request.CreateResponse(HttpStatusCode.OK, num); // enviamos el id de la obra

@@ -1,7 +1,7 @@
 // Stand-in for SQL Server, which cannot be had here: the controllers' System.Data.SqlClient calls handed to
 // PostgreSQL through Npgsql. Only the members the controllers call. It opens the database named by the setting
-// CALNENIX_DB (an Npgsql connection string, by default on 127.0.0.1), whatever server the controllers' own
-// connection strings name, and rewrites the two T-SQL forms the code uses:
+// CALNENIX_DB (an Npgsql connection string, by default on 127.0.0.1), whatever server the connection string
+// "calnenix" in Web.config names, and rewrites the two T-SQL forms the code uses:
 //   select top N ...       ->  select ... limit N
 //   exec name @a,@b        ->  select * from name(@a,@b)
 // Columns are looked up by name as Npgsql does it: exact name first, then ignoring case. A transaction is

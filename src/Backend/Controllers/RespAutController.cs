@@ -1,5 +1,6 @@
 using calnenix.Models;
 using System;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Net;
@@ -20,7 +21,7 @@ namespace calnenix.Controllers
             int auto2=0;
             string mensaje="";
 
-            using (SqlConnection conn = new SqlConnection("Data Source=db.example;Initial Catalog=AppDb;User ID=app_user;Password=<password>"))
+            using (SqlConnection conn = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
                 conn.Open();
                 string query = "select autorizar1,autorizar2 from is_requisicion where id = @id";

@@ -1,6 +1,7 @@
 using calnenix.Models;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Net;
@@ -19,7 +20,7 @@ namespace calnenix.Controllers
         public HttpResponseMessage SelectDataBiis()
         {
             List<InsertDataBiis> transporte = new List<InsertDataBiis>();
-            using (SqlConnection connection = new SqlConnection("Data Source=db.example;Initial Catalog=AppDb;User ID=app_user;Password=<password>"))
+            using (SqlConnection connection = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
                 connection.Open();
                 SqlCommand sqlCommand = new SqlCommand("select*from Demo_data", connection);

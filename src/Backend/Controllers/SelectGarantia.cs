@@ -1,6 +1,7 @@
 using calnenix.Models;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Net;
@@ -19,7 +20,7 @@ namespace calnenix.Controllers
         {
             List<Garantias_Select> g_s = new List<Garantias_Select>();
 
-            using (SqlConnection mcMexico = new SqlConnection("Data Source=db.example;Initial Catalog=AppDb;User ID=app_user;Password=<password>"))
+            using (SqlConnection mcMexico = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
                 mcMexico.Open();
                 using (SqlCommand command = new SqlCommand("select a.id id,a.IDObra IDObra,a.Garantia Garantia,a.valor valor,b.Almacen Almacen,*from Garantias_Obra a join obras b on a.IDObra = B.id where IDObra=@id", mcMexico))

@@ -1,6 +1,7 @@
 using calnenix.Models;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Net;
@@ -16,7 +17,7 @@ namespace calnenix.Controllers
         public HttpResponseMessage SelectInsumos(int idObra)
         {
             List<Insumos> infin = new List<Insumos>();
-            using (SqlConnection conn = new SqlConnection("Data Source=db.example;Initial Catalog=AppDb;User ID=app_user;Password=<password>"))
+            using (SqlConnection conn = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
                 conn.Open();
                 using (SqlCommand command = new SqlCommand("select  * from is_insumos where  Cantidad_pendiente is not null and Cantidad_solicitada is not null and idObra=@idObra", conn))

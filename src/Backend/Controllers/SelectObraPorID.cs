@@ -1,6 +1,7 @@
 using calnenix.Models;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Net;
@@ -18,7 +19,7 @@ namespace calnenix.Controllers
         public HttpResponseMessage SelectObraPorID(int ID)
         {
             List<Obras> Aplicacion = new List<Obras>();
-            using (SqlConnection conn = new SqlConnection("Data Source=db.example;Initial Catalog=AppDb;User ID=app_user;Password=<password>"))
+            using (SqlConnection conn = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
                 string q1="";
                 string digitos = "";

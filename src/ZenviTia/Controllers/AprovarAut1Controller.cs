@@ -3,6 +3,7 @@ using System.Net;
 using System.Net.Http;
 using System.Web.Http;
 using calnenix.Models;
+using System.Configuration;
 using System.Data.SqlClient;
 
 namespace calnenix.Controllers
@@ -25,7 +26,7 @@ namespace calnenix.Controllers
             {
                 val = 0;
             }
-            using (SqlConnection con = new SqlConnection(@"Data Source=db.example;Initial Catalog=<database>;User ID=<user>;Password=<password>"))
+            using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
                 con.Open();
                 using (SqlCommand cmd = new SqlCommand("update is_requisicion set autorizar1=@autorizar,comentarios1=@comentario,mandarautorizar=@val where id=@id", con))

@@ -1,5 +1,6 @@
 using calnenix.Models;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Net;
 using System.Net.Http;
@@ -26,7 +27,7 @@ namespace calnenix.Controllers
                 val = 0;
             }
             
-            using (SqlConnection con = new SqlConnection(@"Data Source=db.example;Initial Catalog=<database>;User ID=<user>;Password=<password>"))
+            using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
                 con.Open();
                 using (SqlCommand cmd = new SqlCommand("update is_requisicion set autorizar2=@autorizar ,comentarios2=@comentario,mandarautorizar=@val   where id=@id", con))

@@ -1,6 +1,7 @@
 using calnenix.Models;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Net;
 using System.Net.Http;
@@ -27,7 +28,7 @@ namespace calnenix.Controllers
             string unid = CrearArticulo.Unidad;
             string prove =CrearArticulo.Proveedor;
             float preUnitario= CrearArticulo.Precio2;
-            using (SqlConnection con = new SqlConnection(@"Data Source=db.example;Initial Catalog=<database>;User ID=<user>;Password=<password>"))
+            using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
                 
                  con.Open();
@@ -58,7 +59,7 @@ namespace calnenix.Controllers
             List<adjudicacion> largella = new List<adjudicacion>();
 
             String result = "";
-            using (SqlConnection con = new SqlConnection(@"Data Source=db.example;Initial Catalog=<database>;User ID=<user>;Password=<password>"))
+            using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
 
 

@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Http;
 using System.Web.Http;
 using calnenix.Models;
+using System.Configuration;
 using System.Data.SqlClient;
 
 namespace calnenix.Controllers
@@ -18,7 +19,7 @@ namespace calnenix.Controllers
 
             int aut = 0;
 
-            using (SqlConnection con = new SqlConnection(@"Data Source=db.example;Initial Catalog=<database>;User ID=<user>;Password=<password>"))
+            using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
                 con.Open();
                 using (SqlCommand cmd = new SqlCommand("select mandarautorizar from is_requisicion where id =@id", con))
@@ -72,7 +73,7 @@ namespace calnenix.Controllers
 
             int aut = 0;
 
-            using (SqlConnection con = new SqlConnection(@"Data Source=db.example;Initial Catalog=<database>;User ID=<user>;Password=<password>"))
+            using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
                 con.Open();
                 using (SqlCommand cmd = new SqlCommand("update is_requisicion set  mandarautorizar=@Val where id=@id", con))

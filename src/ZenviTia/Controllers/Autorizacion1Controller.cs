@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Http;
 using System.Web.Http;
 using calnenix.Models;
+using System.Configuration;
 using System.Data.SqlClient;
 
 namespace calnenix.Controllers
@@ -18,7 +19,7 @@ namespace calnenix.Controllers
 
             List<SelectAutorizacion> SubCategorias = new List<SelectAutorizacion>();
 
-            using (SqlConnection con = new SqlConnection(@"Data Source=db.example;Initial Catalog=<database>;User ID=<user>;Password=<password>"))
+            using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
                 con.Open();
                 using (SqlCommand cmd = new SqlCommand("select idobra,almacen, fecha, autorizar1,  autorizar2 ,comentarios1, comentarios2, id ,requisicion,solicita from is_requisicion where autorizar1 =0 AND autorizar2=0", con))

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using calnenix.Models;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Web.Http;
 
@@ -22,7 +23,7 @@ namespace calnenix.Controllers
             int pagina = Buscararticulos.pagina;
             string parametro = Buscararticulos.parametro;
 
-            using (SqlConnection con = new SqlConnection(@"Data Source=db.example;Initial Catalog=<database>;User ID=<user>;Password=<password>"))
+            using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
                 con.Open();
                 using (SqlCommand cmd = new SqlCommand("exec Is_BusquedaProv @pagina,@parametro", con))
@@ -76,7 +77,7 @@ namespace calnenix.Controllers
         public HttpResponseMessage NRegistros(string Parametro)
         {
             int registros = 0;
-            using (SqlConnection con = new SqlConnection(@"Data Source=db.example;Initial Catalog=<database>;User ID=<user>;Password=<password>"))
+            using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
                 con.Open();
                 using (SqlCommand cmd = new SqlCommand("exec Is_ContadorProv @Parametro", con))

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Net;
@@ -17,7 +18,7 @@ namespace calnenix.Controllers
         {
             List<calnenix.Models.Compras> Buscararticulos = new List<Compras>();
             //Aqui estamos conectandonos a la conexion pasandole los datos
-            using (SqlConnection bd = new SqlConnection(@"Data Source=SQL5063.site4now.net;Initial Catalog=YOUR_DATABASE;User ID=YOUR_USER;Password=YOUR_PASSWORD"))
+            using (SqlConnection bd = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
                 //abrriendo la conexion 
                 bd.Open();

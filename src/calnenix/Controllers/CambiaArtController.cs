@@ -1,3 +1,4 @@
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Net;
 using System.Net.Http;
@@ -27,7 +28,7 @@ namespace calnenix.Controllers
             string categoria = idcont.categoria;
 
             //Estamos llamando a la cadena de coneccion 
-            using (SqlConnection bd = new SqlConnection(@"Data Source=SQL5063.site4now.net;Initial Catalog=YOUR_DATABASE;User ID=YOUR_USER;Password=YOUR_PASSWORD"))
+            using (SqlConnection bd = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
                 //Se abre la conexion 
                 bd.Open();

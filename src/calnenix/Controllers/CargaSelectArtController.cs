@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Net;
@@ -24,7 +25,7 @@ namespace calnenix.Controllers
             int pag = Buscararticulos.pagina;
             string parametro = Buscararticulos.parametro;
 
-            using (SqlConnection bd = new SqlConnection(@"Data Source=SQL5063.site4now.net;Initial Catalog=YOUR_DATABASE;User ID=YOUR_USER;Password=YOUR_PASSWORD"))
+            using (SqlConnection bd = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
                 bd.Open();
                 using (SqlCommand Mostrar = new SqlCommand("exec S_PagerProductosSearch @pagina, @parametro", bd))
@@ -64,7 +65,7 @@ namespace calnenix.Controllers
         {
             int respuesta = 0;
             //Estamos llamando a la cadena de coneccion 
-            using (SqlConnection bd = new SqlConnection(@"Data Source=SQL5063.site4now.net;Initial Catalog=YOUR_DATABASE;User ID=YOUR_USER;Password=YOUR_PASSWORD"))
+            using (SqlConnection bd = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
                 //Se abre la conexion 
                 bd.Open();

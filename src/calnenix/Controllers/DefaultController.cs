@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Net;
 using System.Net.Http;
@@ -26,7 +27,7 @@ namespace calnenix.Controllers
             float Costo = DetalleCompras.Costo;
             float Impuesto1 = DetalleCompras.Impuesto1;
             //Estamos llamando a la cadena de coneccion 
-            using (SqlConnection bd = new SqlConnection(@"Data Source=SQL5063.site4now.net;Initial Catalog=YOUR_DATABASE;User ID=YOUR_USER;Password=YOUR_PASSWORD"))
+            using (SqlConnection bd = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
 
             {
                 string ss = "";
@@ -59,7 +60,7 @@ namespace calnenix.Controllers
         {
             List<calnenix.Models.ArticulosSelect> Buscararticulos = new List<ArticulosSelect>();
 
-            using (SqlConnection bd = new SqlConnection(@"Data Source=SQL5063.site4now.net;Initial Catalog=YOUR_DATABASE;User ID=YOUR_USER;Password=YOUR_PASSWORD"))
+            using (SqlConnection bd = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
                 bd.Open();
                 using (SqlCommand Mostrar = new SqlCommand("select top 15 * from Articulos where estatus='Alta'", bd))

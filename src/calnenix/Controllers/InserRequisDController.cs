@@ -1,5 +1,6 @@
 using calnenix.Models;
 using System;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Net;
 using System.Net.Http;
@@ -32,7 +33,7 @@ namespace calnenix.Controllers
             String fecha_entrega= REquisD.fecha_entrega;
             float PU = 0;
 
-            using (SqlConnection conStudy = new SqlConnection("Data Source=db.example;Initial Catalog=ExampleDb;User ID=example_user;Password=<password>"))
+            using (SqlConnection conStudy = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
 
                 var Mensaje = "Registro insertado";

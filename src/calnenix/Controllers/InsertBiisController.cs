@@ -1,4 +1,5 @@
 using calnenix.Models;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Net;
 using System.Net.Http;
@@ -23,7 +24,7 @@ namespace calnenix.Controllers
             string n_chofer = InsertDataBiis.chofer;
             string f_act = InsertDataBiis.fecha_act;
 
-            using (SqlConnection conStudy = new SqlConnection("Data Source=db.example;Initial Catalog=ExampleDb;User ID=example_user;Password=<password>"))
+            using (SqlConnection conStudy = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
                 conStudy.Open();
 

@@ -1,4 +1,5 @@
 using calnenix.Models;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Net;
 using System.Net.Http;
@@ -39,7 +40,7 @@ namespace calnenix.Controllers
                 float total = proveedorOC.total;
                 string almacen = proveedorOC.almacen;
 
-                using (SqlConnection conStudy = new SqlConnection("Data Source=db.example;Initial Catalog=ExampleDb;User ID=example_user;Password=<password>"))
+                using (SqlConnection conStudy = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
                 {
                     string cadena2 = "";
                     conStudy.Open();

@@ -1,4 +1,5 @@
 using calnenix.Models;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Net;
 using System.Net.Http;
@@ -17,7 +18,7 @@ namespace calnenix.Controllers
             if (Insu == null)
                 return Request.CreateResponse(HttpStatusCode.BadRequest, "Error:");
 
-            using (SqlConnection conStudy = new SqlConnection("Data Source=db.example;Initial Catalog=ExampleDb;User ID=example_user;Password=<password>"))
+            using (SqlConnection conStudy = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
                 
                 conStudy.Open();

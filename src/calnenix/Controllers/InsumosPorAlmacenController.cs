@@ -1,6 +1,7 @@
     using calnenix.Models;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Net;
@@ -20,7 +21,7 @@ namespace calnenix.Controllers
             List<InsumosXAlm> list = new List<InsumosXAlm>();
             List<Precios2> precios = new List<Precios2>();
 
-            using (SqlConnection conStudy = new SqlConnection("Data Source=db.example;Initial Catalog=ExampleDb;User ID=example_user;Password=<password>"))
+            using (SqlConnection conStudy = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
                 conStudy.Open();
                 using (SqlCommand cmd = new SqlCommand("select*from Is_Insumos  where almacen=@almacen", conStudy))

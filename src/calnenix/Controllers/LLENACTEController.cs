@@ -1,6 +1,7 @@
 using calnenix.Models;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Net.Http;
@@ -19,7 +20,7 @@ namespace calnenix.Controllers
             List<CTEModel> list = new List<CTEModel>();
             String cad = "";
 
-                using (SqlConnection conStudy = new SqlConnection("Data Source=db.example;Initial Catalog=ExampleDb;User ID=example_user;Password=<password>"))
+                using (SqlConnection conStudy = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
                 {
                     conStudy.Open();
                     using (SqlCommand cmd = new SqlCommand("select*from cte where id=@id", conStudy))
@@ -62,7 +63,7 @@ namespace calnenix.Controllers
             List<Garantias> list = new List<Garantias>();
             String cad = "";
 
-            using (SqlConnection conDGarantias = new SqlConnection("Data Source=db.example;Initial Catalog=ExampleDb;User ID=example_user;Password=<password>"))
+            using (SqlConnection conDGarantias = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
                 conDGarantias.Open();
                 using (SqlCommand cmd = new SqlCommand("select*from garantias", conDGarantias))

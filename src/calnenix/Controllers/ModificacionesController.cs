@@ -1,3 +1,4 @@
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Net;
 using System.Net.Http;
@@ -16,7 +17,7 @@ namespace calnenix.Controllers
 
             int aver1 = 0;
 
-            using (SqlConnection conStudy = new SqlConnection("Data Source=db.example;Initial Catalog=ExampleDb;User ID=example_user;Password=<password>"))
+            using (SqlConnection conStudy = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
                 conStudy.Open();
                 using (SqlCommand cmd = new SqlCommand("exec is_CambioArticulos @id,@descripcion1,@unidad,@precio,@categoria", conStudy))

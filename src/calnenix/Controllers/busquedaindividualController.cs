@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Net;
 using System.Net.Http;
@@ -16,7 +17,7 @@ namespace calnenix.Controllers
         {
             List<calnenix.Models.ArticulosSelect> Buscararticulos = new List<ArticulosSelect>();
 
-            using (SqlConnection bd = new SqlConnection(@"Data Source=SQL5063.site4now.net;Initial Catalog=YOUR_DATABASE;User ID=YOUR_USER;Password=YOUR_PASSWORD"))
+            using (SqlConnection bd = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
                 bd.Open();
                 using (SqlCommand Mostrar = new SqlCommand("select * from Articulos where estatus='Alta' and id=" + id + "", bd))

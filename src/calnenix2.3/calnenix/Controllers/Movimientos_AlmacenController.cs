@@ -1,4 +1,5 @@
 using calnenix.Models;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Net;
 using System.Net.Http;
@@ -22,7 +23,7 @@ namespace calnenix.Controllers
             string almDestino = Movimientos_Almacen.Alm_Destino;
 
             //crear un objeto de tipo conexion
-            string cadenaConexion = "Data Source=SQL5063.site4now.net;Initial Catalog=<database>;User ID=<user>;Password=<password>"; //ruta de coneccion
+            string cadenaConexion = ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString; //ruta de coneccion
             using (SqlConnection cnn = new SqlConnection(cadenaConexion)) //inicializa la coneccion con la DB
             {
                 string result2 = "Registro insertado";

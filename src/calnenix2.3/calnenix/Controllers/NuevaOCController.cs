@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Net;
@@ -15,7 +16,7 @@ namespace calnenix.Controllers
             int respaldo = 0;
             int estatus = 0;
             //crear un objeto de tipo conexion
-            string cadenaConexion = "Data Source=SQL5063.site4now.net;Initial Catalog=<database>;User ID=<user>;Password=<password>"; //ruta de coneccion
+            string cadenaConexion = ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString; //ruta de coneccion
             using (SqlConnection cnn = new SqlConnection(cadenaConexion)) //inicializa la coneccion con la DB
             {
                 cnn.Open(); //abrimos la coneccion a la db

@@ -1,3 +1,4 @@
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Net;
 using System.Net.Http;
@@ -12,7 +13,7 @@ namespace calnenix.Controllers
         public HttpResponseMessage PrecioselectLEctura(int id, string articulo, float precio) //  http://localhost:64484/api/PrecioselectLEctura?id=2&articulo=tubo2&precio=60
         {
             //crear un objeto de tipo conexion
-            string cadenaConexion = "Data Source=SQL5063.site4now.net;Initial Catalog=<database>;User ID=<user>;Password=<password>"; //ruta de coneccion
+            string cadenaConexion = ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString; //ruta de coneccion
             using (SqlConnection cnn = new SqlConnection(cadenaConexion)) //inicializa la coneccion con la DB
             {
                 cnn.Open(); //abrimos la coneccion a la db

@@ -1,6 +1,7 @@
 using calnenix.Models;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Net;
@@ -43,7 +44,7 @@ namespace calnenix.Controllers
             string Referencias = CrearProveedor.Referencias;
             
             //crear un objeto de tipo conexion
-            string cadenaConexion = "Data Source=SQL5063.site4now.net;Initial Catalog=<database>;User ID=<user>;Password=<password>"; //ruta de coneccion
+            string cadenaConexion = ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString; //ruta de coneccion
             using (SqlConnection cnn = new SqlConnection(cadenaConexion)) //inicializa la coneccion con la DB
             {
                 cnn.Open(); //abrimos la coneccion a la db
@@ -87,7 +88,7 @@ namespace calnenix.Controllers
         public HttpResponseMessage BorrarProv(string Proveedor)
         {
             //crear un objeto de tipo conexion
-            string cadenaConexion = "Data Source=SQL5063.site4now.net;Initial Catalog=<database>;User ID=<user>;Password=<password>"; //ruta de coneccion
+            string cadenaConexion = ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString; //ruta de coneccion
             using (SqlConnection cnn = new SqlConnection(cadenaConexion)) //inicializa la coneccion con la DB
             {
                 cnn.Open(); //abrimos la coneccion a la db
@@ -116,7 +117,7 @@ namespace calnenix.Controllers
             List<BuscarProveedor> Busqueda = new List<BuscarProveedor>(); //crear una lista de BuscarProveedor
 
             //crear un objeto de tipo conexion
-            string cadenaConexion = "Data Source=SQL5063.site4now.net;Initial Catalog=<database>;User ID=<user>;Password=<password>"; //ruta de coneccion
+            string cadenaConexion = ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString; //ruta de coneccion
             using (SqlConnection cnn = new SqlConnection(cadenaConexion)) //inicializa la coneccion con la DB
             {
                 cnn.Open(); //abrimos la coneccion a la db

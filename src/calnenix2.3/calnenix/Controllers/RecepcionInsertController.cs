@@ -1,6 +1,7 @@
 using calnenix.Models;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Net;
@@ -31,7 +32,7 @@ namespace calnenix.Controllers
             int num = 0;
 
             //crear un objeto de tipo conexion
-            using (SqlConnection cnn = new SqlConnection("Data Source=SQL5063.site4now.net;Initial Catalog=<database>;User ID=<user>;Password=<password>")) //ruta de coneccion
+            using (SqlConnection cnn = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString)) //ruta de coneccion
             {
             cnn.Open(); //abrimos la coneccion a la db
             SqlTransaction transaccion = cnn.BeginTransaction();
@@ -116,7 +117,7 @@ namespace calnenix.Controllers
 
 
             //crear un objeto de tipo conexion
-            using (SqlConnection cnn = new SqlConnection("Data Source=SQL5063.site4now.net;Initial Catalog=<database>;User ID=<user>;Password=<password>")) //ruta de coneccion
+            using (SqlConnection cnn = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString)) //ruta de coneccion
             {
                 cnn.Open(); //abrimos la coneccion a la db
                             //creamos un objeto de tipo comando SQL

@@ -23,7 +23,7 @@ namespace calnenix.Tests
             await Api.Post("api/REQUISISIONINSERTD", new
             {
                 idrequisicion = id, Cantidad = cantidad, Cantidad_pendiente = cantidad, Codigo = codigo, Descripcion = "Tubo " + codigo,
-                EQUIPOHERRAMIENTA_cost = 1, Estatus = "Pendiente", IDobra = 7, MANOOBRA_cost = 2, MAT_cost = 3,
+                EQUIPOHERRAMIENTA_cost = 1, Estatus = "Pendiente", IDobra = 7, MANOOBRA_cost = 2, MAT_cost = 3.25,
                 Unidad = "pza", cantidad_solicitada = cantidad, fecha_entrega = "2026-12-20"
             });
         }
@@ -70,7 +70,7 @@ namespace calnenix.Tests
             var pvc = lineas.Single(l => l.GetProperty("Codigo").GetString() == "PVC2");
             Assert.Equal(10, pvc.GetProperty("Cantidad").GetInt32());
             Assert.Equal(id, pvc.GetProperty("idrequisicion").GetInt32());
-            Assert.Equal(3, pvc.GetProperty("MAT_cost").GetDouble());
+            Assert.Equal(3.25, pvc.GetProperty("MAT_cost").GetDouble());
             Assert.Equal("2026-12-20", pvc.GetProperty("fecha_entrega").GetString());
             Assert.Equal(5, pvc.GetProperty("Precios").GetArrayLength());
             Assert.Equal(0, pvc.GetProperty("precioselec").GetDecimal());

@@ -41,12 +41,12 @@ namespace calnenix.Controllers
                         var.Cantidad_pendiente = Convert.ToInt32(reader["Cantidad_pendiente"]);
                         var.Codigo = Convert.ToString(reader["Codigo"]);
                         var.Descripcion = Convert.ToString(reader["Descripcion"]);
-                        var.EQUIPOHERRAMIENTA_cost = Convert.ToInt32(reader["EQUIPOHERRAMIENTA_cost"]);
+                        var.EQUIPOHERRAMIENTA_cost = Convert.ToSingle(reader["EQUIPOHERRAMIENTA_cost"]);
                         var.Estatus = Convert.ToString(reader["Estatus"]);
                         var.IDobra = Convert.ToInt32(reader["IDobra"]);
-                        var.MANOOBRA_cost = Convert.ToInt32(reader["MANOOBRA_cost"]);
+                        var.MANOOBRA_cost = Convert.ToSingle(reader["MANOOBRA_cost"]);
                         var.precioselec = Convert.ToDecimal(reader["precioselec"]);
-                        var.MAT_cost = Convert.ToInt32(reader["MAT_cost"]);
+                        var.MAT_cost = Convert.ToSingle(reader["MAT_cost"]);
                         var.Unidad = Convert.ToString(reader["Unidad"]);
                         var.cantidad_solicitada = Convert.ToInt32(reader["cantidad_solicitada"]);
                         var.idrequisicion = Convert.ToInt32(reader["idrequisicion"]);

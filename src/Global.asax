@@ -1,1 +1,1 @@
-<%@ Application Codebehind="calnenix/Global.asax.cs" Inherits="calnenix.WebApiApplication" Language="C#" %>
+<%@ Application Codebehind="Global.asax.cs" Inherits="calnenix.WebApiApplication" Language="C#" %>

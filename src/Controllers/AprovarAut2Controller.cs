@@ -14,7 +14,6 @@ namespace calnenix.Controllers
         [Route("api/AprovarAut2")]
         public HttpResponseMessage AprovarAut2(int autorizar, int id, string comentario)
         {
-            List<SelectAutorizacion> AprovarAut1 = new List<SelectAutorizacion>();
 
             int val = 0;
 

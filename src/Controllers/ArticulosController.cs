@@ -55,10 +55,7 @@ namespace calnenix.Controllers
         [Route("api/BorrarArt")]
         public HttpResponseMessage BorrarArt(String articulo)
         {
-            List<ArticulosSelect> largel = new List<ArticulosSelect>();
-            List<adjudicacion> largella = new List<adjudicacion>();
 
-            String result = "";
             using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
 

@@ -71,8 +71,6 @@ namespace calnenix.Controllers
         public HttpResponseMessage AlterAut(int id, int Val)
         {
 
-            int aut = 0;
-
             using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
                 con.Open();

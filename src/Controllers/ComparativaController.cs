@@ -49,8 +49,6 @@ namespace calnenix.Controllers
 
                     //Aqui cerramos la conexion
                     bd.Close();
-                    //Aqui llenamos la tabla 
-                    var Lista = Buscararticulos.ToArray();
                     return Request.CreateResponse(HttpStatusCode.OK, Buscararticulos);
 
                 }

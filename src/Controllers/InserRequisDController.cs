@@ -31,7 +31,6 @@ namespace calnenix.Controllers
             string Unidad= REquisD.Unidad;
             int cantidad_solicitada= REquisD.cantidad_solicitada;
             String fecha_entrega= REquisD.fecha_entrega;
-            float PU = 0;
 
             using (SqlConnection conStudy = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {

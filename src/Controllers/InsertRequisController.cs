@@ -27,7 +27,6 @@ namespace calnenix.Controllers
             string solicita = Requisi.solicita;
             string Observaciones = Requisi.Observaciones;
             string n_almacen = Requisi.almacen;
-            float PU = 0;
 
             using (SqlConnection conStudy = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
@@ -76,9 +75,6 @@ namespace calnenix.Controllers
                 }
                 else
                 {
-                    int ietima, ietima2;
-                    ietima = 5;
-                    ietima2 = 10;
                     cad3 = System.Text.RegularExpressions.Regex.Match(requisicio, @"\d*$").Value;
                     long num1 = cad3 == "" ? 0 : System.Convert.ToInt64(cad3);
                     long num3 = num1 + 1;
@@ -105,7 +101,6 @@ namespace calnenix.Controllers
                     }
            
                     miReader.Close();
-                    cad3 = cad4;
                 }
 
                 conStudy.Close();

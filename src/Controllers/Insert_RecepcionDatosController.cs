@@ -22,7 +22,6 @@ namespace calnenix.Controllers
             string n_fechaTomaRevision = RecepcionDatos.fechaTomaRevision;
             string n_Proveedor = RecepcionDatos.Proveedor;
             
-            float PU = 0;
 
             using (SqlConnection conStudy = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {

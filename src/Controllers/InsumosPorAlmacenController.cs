@@ -19,7 +19,6 @@ namespace calnenix.Controllers
         {
 
             List<InsumosXAlm> list = new List<InsumosXAlm>();
-            List<Precios2> precios = new List<Precios2>();
 
             using (SqlConnection conStudy = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {

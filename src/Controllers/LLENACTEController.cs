@@ -18,7 +18,6 @@ namespace calnenix.Controllers
         public CTEModel[] ProvTabla(int ClienteID)
         {
             List<CTEModel> list = new List<CTEModel>();
-            String cad = "";
 
                 using (SqlConnection conStudy = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
                 {
@@ -61,7 +60,6 @@ namespace calnenix.Controllers
         public Garantias[] Garantias()
         {
             List<Garantias> list = new List<Garantias>();
-            String cad = "";
 
             using (SqlConnection conDGarantias = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {

@@ -17,7 +17,6 @@ namespace calnenix.Controllers
         public HttpResponseMessage SelectRequisicionDet(int id)
         {
             List<RequisDetSelect> requision = new List<RequisDetSelect>();
-            List<Precios2> Example2 = new List<Precios2>();
 
             using (SqlConnection conn = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {

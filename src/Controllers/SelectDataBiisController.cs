@@ -41,7 +41,6 @@ namespace calnenix.Controllers
 
                     transporte.Add(registro);
                 }
-                string operacion ="ok";
 
 
 

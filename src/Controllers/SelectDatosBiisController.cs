@@ -39,7 +39,6 @@ namespace calnenix.Controllers
 
                     transporte.Add(registro);
                 }
-                string operacion = "ok";
 
 
 

@@ -33,9 +33,8 @@ namespace calnenix.Controllers
                     {
                         q1 = Convert.ToString(reader["requisicion1"]);
                         digitos = System.Text.RegularExpressions.Regex.Match(q1, @"\d*$").Value;
-                        long ndigitos = digitos == "" ? 0 : Convert.ToInt64(digitos);
-                        long jk = ndigitos + 1;
-                        next = q1.Substring(0, q1.Length - digitos.Length) + Convert.ToString(jk).PadLeft(digitos.Length, '0');
+                        long numero = digitos == "" ? 0 : Convert.ToInt64(digitos);
+                        next = q1.Substring(0, q1.Length - digitos.Length) + Convert.ToString(numero + 1).PadLeft(digitos.Length, '0');
                     }
                     reader.Close();
 

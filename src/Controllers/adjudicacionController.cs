@@ -25,7 +25,6 @@ namespace calnenix.Controllers
         public adjudicacion[] adjudicacion()
         {
             List<adjudicacion> largel = new List<adjudicacion>();
-            String result = "";
             using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
 

@@ -14,7 +14,7 @@ namespace calnenix.Controllers
     {
         [HttpOptions, HttpPost]
         [Route("api/Busqalmacen")]
-        public HttpResponseMessage selevObra([FromBody] Buscararticulos Buscararticulos)
+        public HttpResponseMessage Busqalmacen([FromBody] Buscararticulos Buscararticulos)
         {
             if (Buscararticulos == null)
                 return Request.CreateResponse(HttpStatusCode.BadRequest, "Error:");

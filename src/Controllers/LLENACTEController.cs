@@ -15,7 +15,7 @@ namespace calnenix.Controllers
     {
         [System.Web.Http.HttpGet]
         [System.Web.Http.Route("api/LLENACTE")] 
-        public CTEModel[] ProvTabla(int ClienteID)
+        public CTEModel[] LLENACTE(int ClienteID)
         {
             List<CTEModel> list = new List<CTEModel>();
 

@@ -11,7 +11,7 @@ namespace calnenix.Controllers
     {
         [HttpGet]
         [Route("api/NuevaOC")]
-        public HttpResponseMessage Respaut(int id)
+        public HttpResponseMessage NuevaOC(int id)
         {
             int respaldo = 0;
             int estatus = 0;

@@ -13,7 +13,7 @@ namespace calnenix.Controllers
     {    
         [HttpGet]
         [Route("api/PreciosPRob")]
-        public HttpResponseMessage SelectInsumosAlm(string almacen, int idObra, string Articulo)
+        public HttpResponseMessage PreciosPRob(string almacen, int idObra, string Articulo)
         {
             List<PrecioProveedor> ListaIns = new List<PrecioProveedor>(); //crear una lista de PrecioProveedor
             //crear un objeto de tipo conexion

@@ -17,7 +17,7 @@ namespace calnenix.Controllers
         [Route("api/SelectDatosBiis")]
         [HttpOptions]
         [HttpPost]
-        public HttpResponseMessage SelectDataBiis()
+        public HttpResponseMessage SelectDatosBiis()
         {
             List<InsertDataBiis> transporte = new List<InsertDataBiis>();
             using (SqlConnection connection = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))

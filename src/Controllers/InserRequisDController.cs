@@ -32,13 +32,13 @@ namespace calnenix.Controllers
             int cantidad_solicitada= REquisD.cantidad_solicitada;
             String fecha_entrega= REquisD.fecha_entrega;
 
-            using (SqlConnection conStudy = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
+            using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
 
                 var Mensaje = "Registro insertado";
-                conStudy.Open();
+                con.Open();
 
-                SqlCommand cmd = new SqlCommand("exec insert_is_requisicionD @id,@Cantidad,@Cantidad_pendiente,@Codigo,@Descripcion,@EQUIPOHERRAMIENTA_cost,@Estatus,@IDobra,@MANOOBRA_cost,@MAT_cost,@Unidad,@cantidad_solicitada,@fecha_entrega", conStudy);
+                SqlCommand cmd = new SqlCommand("exec insert_is_requisicionD @id,@Cantidad,@Cantidad_pendiente,@Codigo,@Descripcion,@EQUIPOHERRAMIENTA_cost,@Estatus,@IDobra,@MANOOBRA_cost,@MAT_cost,@Unidad,@cantidad_solicitada,@fecha_entrega", con);
                 cmd.Parameters.AddWithValue("@id", id);
                 cmd.Parameters.AddWithValue("@Cantidad", Cantidad);
                 cmd.Parameters.AddWithValue("@Cantidad_pendiente", Cantidad_pendiente);
@@ -53,7 +53,7 @@ namespace calnenix.Controllers
                 cmd.Parameters.AddWithValue("@cantidad_solicitada", cantidad_solicitada);
                 cmd.Parameters.AddWithValue("@fecha_entrega", fecha_entrega ?? "");
                 cmd.ExecuteNonQuery();
-                conStudy.Close();
+                con.Close();
 
                 return Request.CreateResponse(HttpStatusCode.OK, Mensaje);
             }

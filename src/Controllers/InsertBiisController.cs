@@ -24,11 +24,11 @@ namespace calnenix.Controllers
             string n_chofer = InsertDataBiis.chofer;
             string f_act = InsertDataBiis.fecha_act;
 
-            using (SqlConnection conStudy = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
+            using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
-                conStudy.Open();
+                con.Open();
 
-                SqlCommand cmd = new SqlCommand("exec nuevo_insert_Demo_Data @solicitud,@Referencia1,@Referencia2,@linea_transporte,@chofer,@fecha_act", conStudy);
+                SqlCommand cmd = new SqlCommand("exec nuevo_insert_Demo_Data @solicitud,@Referencia1,@Referencia2,@linea_transporte,@chofer,@fecha_act", con);
                 cmd.Parameters.AddWithValue("@solicitud", n_solicitud ?? "");
                 cmd.Parameters.AddWithValue("@Referencia1", n_Referencia1 ?? "");
                 cmd.Parameters.AddWithValue("@Referencia2", n_Referencia2 ?? "");
@@ -38,9 +38,9 @@ namespace calnenix.Controllers
                 cmd.ExecuteNonQuery();
                 var ok = "ok";
 
-                conStudy.Close();
+                con.Close();
 
-                conStudy.Close();
+                con.Close();
                 return Request.CreateResponse(HttpStatusCode.OK, ok);
             }
 

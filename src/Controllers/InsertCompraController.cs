@@ -40,12 +40,12 @@ namespace calnenix.Controllers
                 float total = proveedorOC.total;
                 string almacen = proveedorOC.almacen;
 
-                using (SqlConnection conStudy = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
+                using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
                 {
                     string cadena2 = "";
-                    conStudy.Open();
-                    SqlTransaction transaccion = conStudy.BeginTransaction();
-                    SqlCommand cmd = new SqlCommand("exec IS_InsertCompra @OC_PEDIDO,@Direccion,@Atencionde,@Transporte,@FormaPag,@Modalidad,@TerminosPago,@Penalidad,@tcambio,@Proveedor,@Nombre,@NombreObra,@NombreProveedor,@NombreRequisicion,@subtotal,@iva,@total,@almacen", conStudy, transaccion);
+                    con.Open();
+                    SqlTransaction transaccion = con.BeginTransaction();
+                    SqlCommand cmd = new SqlCommand("exec IS_InsertCompra @OC_PEDIDO,@Direccion,@Atencionde,@Transporte,@FormaPag,@Modalidad,@TerminosPago,@Penalidad,@tcambio,@Proveedor,@Nombre,@NombreObra,@NombreProveedor,@NombreRequisicion,@subtotal,@iva,@total,@almacen", con, transaccion);
                     cmd.Parameters.AddWithValue("@OC_PEDIDO", OC_PEDIDO ?? "");
                     cmd.Parameters.AddWithValue("@Direccion", Direccion ?? "");
                     cmd.Parameters.AddWithValue("@Atencionde", Atencionde ?? "");
@@ -95,7 +95,7 @@ namespace calnenix.Controllers
                             string fecha_entrega = item5.fecha_entrega;
                             float PU = item5.PU;
 
-                            SqlCommand cmd3 = new SqlCommand("exec IS_InsertCompraD @id,@Cantidad,@Cantidad_pendiente,@Codigo,@Descripcion,@EQUIPOHERRAMIENTA_cost,@Estatus,@IDobra,@MANOOBRA_cost,@MAT_cost,@Unidad,@cantidad_solicitada,@idrequisicion,@fecha_entrega,@PU", conStudy, transaccion);
+                            SqlCommand cmd3 = new SqlCommand("exec IS_InsertCompraD @id,@Cantidad,@Cantidad_pendiente,@Codigo,@Descripcion,@EQUIPOHERRAMIENTA_cost,@Estatus,@IDobra,@MANOOBRA_cost,@MAT_cost,@Unidad,@cantidad_solicitada,@idrequisicion,@fecha_entrega,@PU", con, transaccion);
                             cmd3.Parameters.AddWithValue("@id", id);
                             cmd3.Parameters.AddWithValue("@Cantidad", Cantidad);
                             cmd3.Parameters.AddWithValue("@Cantidad_pendiente", Cantidad_pendiente);
@@ -117,7 +117,7 @@ namespace calnenix.Controllers
 
                     }
                     transaccion.Commit();
-                    conStudy.Close();
+                    con.Close();
                 }
 
             }

@@ -18,10 +18,10 @@ namespace calnenix.Controllers
             if (Insu == null)
                 return Request.CreateResponse(HttpStatusCode.BadRequest, "Error:");
 
-            using (SqlConnection conStudy = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
+            using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
                 
-                conStudy.Open();
+                con.Open();
                 foreach (Insumos Insumos in Insu)
                 {
                 int n_IDobra = Insumos.IDobra;
@@ -37,7 +37,7 @@ namespace calnenix.Controllers
 
 
 
-                SqlCommand cmd = new SqlCommand("exec IS_InsertInsumos @IDobra,@Codigo,@Descripcion,@Unidad,@Cantidad,@MAT_cost,@MANOOBRA_cost,@EQUIPOHERRAMIENTA_cost,@Categoria", conStudy);
+                SqlCommand cmd = new SqlCommand("exec IS_InsertInsumos @IDobra,@Codigo,@Descripcion,@Unidad,@Cantidad,@MAT_cost,@MANOOBRA_cost,@EQUIPOHERRAMIENTA_cost,@Categoria", con);
                 cmd.Parameters.AddWithValue("@IDobra", n_IDobra);
                 cmd.Parameters.AddWithValue("@Codigo", n_Codigo ?? "");
                 cmd.Parameters.AddWithValue("@Descripcion", n_Descripcion ?? "");
@@ -49,7 +49,7 @@ namespace calnenix.Controllers
                 cmd.Parameters.AddWithValue("@Categoria", n_Categoria ?? "");
                 cmd.ExecuteNonQuery();
                 }
-                conStudy.Close();
+                con.Close();
 
             }
 

@@ -75,15 +75,15 @@ namespace calnenix.Controllers
 
           
 
-            using (SqlConnection conStudy = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
+            using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
                 int id = 0;
                 string Almacen = "";
                 string clave = "";
-                conStudy.Open();
-                SqlTransaction transaccion = conStudy.BeginTransaction();
+                con.Open();
+                SqlTransaction transaccion = con.BeginTransaction();
 
-                SqlCommand cmd = new SqlCommand("exec IS_InsertObra @nombreObra,@codigoObra,@SocioCliente,@Anticipo,@LicitacionAdjudicacion,@ValorGarantia,@PorcentajeAnticipo,@Observacion,@TazonSocialCliente,@RFC,@Fecha_SolApertura,@DireccionRazonsocial,@descripcionOT,@tipoObra,@estatus,@anioApertura,@codigoCliente,@NombreCliente,@CTEHabitual,@CodOferta,@TipoMoneda,@CodEmpleadoJefeObra,@DuracionEstimada,@Importe,@HorasPropuesas,@TipoCambio,@FactMateriales,@FactManoObra,@FactEquipos,@DLSFactManoObra,@CostMateriales,@DLSMateriales,@CostEquipos,@PorcEquipos,@DLSEquipos,@CostMODirecta,@PorcMODirecta,@DLSMODirecta,@CostSubcontratas,@PorcSubcontratas,@DLSSubcontratas,@CostMedAuxSys,@PorcMedAuxSys,@DLSMedAuxSys,@CostMOIndirecta,@DLSMOIndirecta,@CostOtrosIndirectos,@PorcOtrosIndirectos,@DLSOtrosIndirectos,@CosteTotal,@PorcMargenBruto,@PorcGastosOficinasCentrales,@GastosFinancieros,@PorcGastosFinancieros,@MargenNeto,@PorcMargenNeto", conStudy, transaccion);
+                SqlCommand cmd = new SqlCommand("exec IS_InsertObra @nombreObra,@codigoObra,@SocioCliente,@Anticipo,@LicitacionAdjudicacion,@ValorGarantia,@PorcentajeAnticipo,@Observacion,@TazonSocialCliente,@RFC,@Fecha_SolApertura,@DireccionRazonsocial,@descripcionOT,@tipoObra,@estatus,@anioApertura,@codigoCliente,@NombreCliente,@CTEHabitual,@CodOferta,@TipoMoneda,@CodEmpleadoJefeObra,@DuracionEstimada,@Importe,@HorasPropuesas,@TipoCambio,@FactMateriales,@FactManoObra,@FactEquipos,@DLSFactManoObra,@CostMateriales,@DLSMateriales,@CostEquipos,@PorcEquipos,@DLSEquipos,@CostMODirecta,@PorcMODirecta,@DLSMODirecta,@CostSubcontratas,@PorcSubcontratas,@DLSSubcontratas,@CostMedAuxSys,@PorcMedAuxSys,@DLSMedAuxSys,@CostMOIndirecta,@DLSMOIndirecta,@CostOtrosIndirectos,@PorcOtrosIndirectos,@DLSOtrosIndirectos,@CosteTotal,@PorcMargenBruto,@PorcGastosOficinasCentrales,@GastosFinancieros,@PorcGastosFinancieros,@MargenNeto,@PorcMargenNeto", con, transaccion);
                 cmd.Parameters.AddWithValue("@nombreObra", nombreObra ?? "");
                 cmd.Parameters.AddWithValue("@codigoObra", codigoObra ?? "");
                 cmd.Parameters.AddWithValue("@SocioCliente", SocioCliente ?? "");
@@ -159,7 +159,7 @@ namespace calnenix.Controllers
                         string name = garantias.name;
                         string valor = garantias.valor;
 
-                        SqlCommand cmd2 = new SqlCommand("exec insert_Garantia @id,@name,@valor", conStudy, transaccion);
+                        SqlCommand cmd2 = new SqlCommand("exec insert_Garantia @id,@name,@valor", con, transaccion);
                         cmd2.Parameters.AddWithValue("@id", id);
                         cmd2.Parameters.AddWithValue("@name", name ?? "");
                         cmd2.Parameters.AddWithValue("@valor", valor ?? "");
@@ -183,7 +183,7 @@ namespace calnenix.Controllers
                         float COSTE_MO_INDIRECTA = Insumos.COSTE_MO_INDIRECTA;
                         float COSTE_OTROS_INDIRECTOS = Insumos.COSTE_OTROS_INDIRECTOS;
 
-                        SqlCommand cmd3 = new SqlCommand("exec IS_InsertInsumos @id,@Codigo,@Concepto,@Unidad,@Cantidad,@COSTO_MATERIAL,@COSTE_MO_DIRECTA,@GASTOS_SUBCONTRATOS,@Categoria,@almacen,@MED_AUXI_SIS,@COSTE_MO_INDIRECTA,@COSTE_OTROS_INDIRECTOS", conStudy, transaccion);
+                        SqlCommand cmd3 = new SqlCommand("exec IS_InsertInsumos @id,@Codigo,@Concepto,@Unidad,@Cantidad,@COSTO_MATERIAL,@COSTE_MO_DIRECTA,@GASTOS_SUBCONTRATOS,@Categoria,@almacen,@MED_AUXI_SIS,@COSTE_MO_INDIRECTA,@COSTE_OTROS_INDIRECTOS", con, transaccion);
                         cmd3.Parameters.AddWithValue("@id", id);
                         cmd3.Parameters.AddWithValue("@Codigo", Codigo_insumos ?? "");
                         cmd3.Parameters.AddWithValue("@Concepto", Concepto ?? "");
@@ -204,7 +204,7 @@ namespace calnenix.Controllers
                 }
 
                    transaccion.Commit();
-                   conStudy.Close();
+                   con.Close();
 
 
                 return Request.CreateResponse(HttpStatusCode.OK, clave + " , " + Almacen);

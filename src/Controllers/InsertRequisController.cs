@@ -28,15 +28,15 @@ namespace calnenix.Controllers
             string Observaciones = Requisi.Observaciones;
             string n_almacen = Requisi.almacen;
 
-            using (SqlConnection conStudy = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
+            using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
                 string cad1 = "";
                 string cad2 = "";
                 string cad3 = "";
 
-                conStudy.Open();
+                con.Open();
 
-                SqlCommand cmd_val = new SqlCommand("select * from is_requisicion where requisicion=@requisicion", conStudy);
+                SqlCommand cmd_val = new SqlCommand("select * from is_requisicion where requisicion=@requisicion", con);
                 cmd_val.Parameters.AddWithValue("@requisicion", requisicio ?? "");
                 SqlDataReader myReader;
                 myReader = cmd_val.ExecuteReader();
@@ -52,7 +52,7 @@ namespace calnenix.Controllers
 
                 if (cad1 == null || cad1 == "" || cad1 == " ")
                 {
-                    SqlCommand cmd = new SqlCommand("exec Insert_is_requisicion @requisicion,@NombreRequisicion,@idObra,@nombreObra,@solicita,@Observaciones,@almacen", conStudy);
+                    SqlCommand cmd = new SqlCommand("exec Insert_is_requisicion @requisicion,@NombreRequisicion,@idObra,@nombreObra,@solicita,@Observaciones,@almacen", con);
                     cmd.Parameters.AddWithValue("@requisicion", requisicio ?? "");
                     cmd.Parameters.AddWithValue("@NombreRequisicion", NombreRequisicion ?? "");
                     cmd.Parameters.AddWithValue("@idObra", idObra);
@@ -81,7 +81,7 @@ namespace calnenix.Controllers
                     string nametemp = System.Convert.ToString(num3).PadLeft(cad3.Length, '0');
                     string cad4 = requisicio.Substring(0, requisicio.Length - cad3.Length) + nametemp;
 
-                    SqlCommand cmd = new SqlCommand("exec Insert_is_requisicion @requisicion,@NombreRequisicion,@idObra,@nombreObra,@solicita,@Observaciones,@almacen", conStudy);
+                    SqlCommand cmd = new SqlCommand("exec Insert_is_requisicion @requisicion,@NombreRequisicion,@idObra,@nombreObra,@solicita,@Observaciones,@almacen", con);
                     cmd.Parameters.AddWithValue("@requisicion", cad4);
                     cmd.Parameters.AddWithValue("@NombreRequisicion", NombreRequisicion ?? "");
                     cmd.Parameters.AddWithValue("@idObra", idObra);
@@ -103,7 +103,7 @@ namespace calnenix.Controllers
                     miReader.Close();
                 }
 
-                conStudy.Close();
+                con.Close();
 
 
                 return Request.CreateResponse(HttpStatusCode.OK,cad2);

@@ -23,18 +23,18 @@ namespace calnenix.Controllers
             string n_Proveedor = RecepcionDatos.Proveedor;
             
 
-            using (SqlConnection conStudy = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
+            using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
                 string cadena2 = "Registo Insertado";
-                conStudy.Open();
+                con.Open();
 
-                SqlCommand cmd = new SqlCommand("exec Insert_RecepcionDatos @FacturaProveedor,@fechaTomaRevision,@Proveedor", conStudy);
+                SqlCommand cmd = new SqlCommand("exec Insert_RecepcionDatos @FacturaProveedor,@fechaTomaRevision,@Proveedor", con);
                 cmd.Parameters.AddWithValue("@FacturaProveedor", n_FacturaProveedor ?? "");
                 cmd.Parameters.AddWithValue("@fechaTomaRevision", n_fechaTomaRevision ?? "");
                 cmd.Parameters.AddWithValue("@Proveedor", n_Proveedor ?? "");
                 cmd.ExecuteNonQuery();
        
-                conStudy.Close();
+                con.Close();
 
                 return Request.CreateResponse(HttpStatusCode.OK, cadena2);
             }

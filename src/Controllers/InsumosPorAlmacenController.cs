@@ -20,10 +20,10 @@ namespace calnenix.Controllers
 
             List<InsumosXAlm> list = new List<InsumosXAlm>();
 
-            using (SqlConnection conStudy = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
+            using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
-                conStudy.Open();
-                using (SqlCommand cmd = new SqlCommand("select*from Is_Insumos  where almacen=@almacen", conStudy))
+                con.Open();
+                using (SqlCommand cmd = new SqlCommand("select*from Is_Insumos  where almacen=@almacen", con))
                 {
                     cmd.Parameters.AddWithValue("@almacen", almacen ?? "");
                     SqlDataReader reader = cmd.ExecuteReader();
@@ -84,7 +84,7 @@ namespace calnenix.Controllers
 
                     }
 
-                    conStudy.Close();
+                    con.Close();
 
                     InsumosXAlm[] Usuarios;
                     Usuarios = list.ToArray();

@@ -19,10 +19,10 @@ namespace calnenix.Controllers
         {
             List<CTEModel> list = new List<CTEModel>();
 
-                using (SqlConnection conStudy = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
+                using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
                 {
-                    conStudy.Open();
-                    using (SqlCommand cmd = new SqlCommand("select*from cte where id=@id", conStudy))
+                    con.Open();
+                    using (SqlCommand cmd = new SqlCommand("select*from cte where id=@id", con))
                     {
                         cmd.Parameters.AddWithValue("@id", ClienteID);
                         SqlDataReader reader = cmd.ExecuteReader();
@@ -44,7 +44,7 @@ namespace calnenix.Controllers
 
                         }
 
-                        conStudy.Close();
+                        con.Close();
 
                         CTEModel[] Usuarios;
                         Usuarios = list.ToArray();

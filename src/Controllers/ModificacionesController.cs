@@ -17,10 +17,10 @@ namespace calnenix.Controllers
 
             int aver1 = 0;
 
-            using (SqlConnection conStudy = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
+            using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
-                conStudy.Open();
-                using (SqlCommand cmd = new SqlCommand("exec is_CambioArticulos @id,@descripcion1,@unidad,@precio,@categoria", conStudy))
+                con.Open();
+                using (SqlCommand cmd = new SqlCommand("exec is_CambioArticulos @id,@descripcion1,@unidad,@precio,@categoria", con))
                 {
                     cmd.Parameters.AddWithValue("@id", id);
                     cmd.Parameters.AddWithValue("@descripcion1", descripcion1 ?? "");
@@ -28,7 +28,7 @@ namespace calnenix.Controllers
                     cmd.Parameters.AddWithValue("@precio", precio ?? "");
                     cmd.Parameters.AddWithValue("@categoria", categoria ?? "");
                     cmd.ExecuteNonQuery();
-                    conStudy.Close();
+                    con.Close();
                     var response = Request.CreateResponse(HttpStatusCode.OK, aver1);
                     return response;
 

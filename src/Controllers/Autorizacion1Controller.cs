@@ -17,7 +17,7 @@ namespace calnenix.Controllers
         public HttpResponseMessage Autorizacion1()
         {
 
-            List<SelectAutorizacion> SubCategorias = new List<SelectAutorizacion>();
+            List<SelectAutorizacion> lista = new List<SelectAutorizacion>();
 
             using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
@@ -43,13 +43,13 @@ namespace calnenix.Controllers
                         ListCategorias.idobra = Convert.ToInt32(reader["idobra"]);
                         ListCategorias.almacen = Convert.ToString(reader["almacen"]);
 
-                        SubCategorias.Add(ListCategorias);
+                        lista.Add(ListCategorias);
 
                     }
                     con.Close();
-                    SelectAutorizacion[] SubCategoria;
-                    SubCategoria = SubCategorias.ToArray();
-                    return Request.CreateResponse(HttpStatusCode.OK, SubCategoria);
+                    SelectAutorizacion[] autorizaciones;
+                    autorizaciones = lista.ToArray();
+                    return Request.CreateResponse(HttpStatusCode.OK, autorizaciones);
 
                 }
             }

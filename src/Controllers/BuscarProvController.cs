@@ -19,7 +19,7 @@ namespace calnenix.Controllers
             if (Buscararticulos == null)
                 return Request.CreateResponse(HttpStatusCode.BadRequest, "Error:");
 
-            List<BuscarProveedor> Compras = new List<BuscarProveedor>();
+            List<BuscarProveedor> lista = new List<BuscarProveedor>();
             int pagina = Buscararticulos.pagina;
             string parametro = Buscararticulos.parametro;
 
@@ -60,13 +60,13 @@ namespace calnenix.Controllers
                         ListCategorias.Alta = Convert.ToString(reader["Alta"]);
                         ListCategorias.Referencias = Convert.ToString(reader["Referencias"]);
 
-                        Compras.Add(ListCategorias);
+                        lista.Add(ListCategorias);
 
                     }
                     con.Close();
-                    BuscarProveedor[] Compr;
-                    Compr = Compras.ToArray();
-                    return Request.CreateResponse(HttpStatusCode.OK, Compr);
+                    BuscarProveedor[] proveedores;
+                    proveedores = lista.ToArray();
+                    return Request.CreateResponse(HttpStatusCode.OK, proveedores);
 
                 }
             }

@@ -19,7 +19,7 @@ namespace calnenix.Controllers
             if (Buscararticulos == null)
                 return Request.CreateResponse(HttpStatusCode.BadRequest, "Error:");
 
-            List<AlmacenSelect> Almacenes = new List<AlmacenSelect>();
+            List<AlmacenSelect> lista = new List<AlmacenSelect>();
             int pagina = Buscararticulos.pagina;
             string parametro = Buscararticulos.parametro;
             using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
@@ -57,13 +57,13 @@ namespace calnenix.Controllers
                         ListAlma.Almacen = Convert.ToString(reader["Almacen"]);
 
 
-                        Almacenes.Add(ListAlma);
+                        lista.Add(ListAlma);
 
                     }
                     con.Close();
-                    AlmacenSelect[] Almacenoes;
-                    Almacenoes = Almacenes.ToArray();
-                    return Request.CreateResponse(HttpStatusCode.OK, Almacenoes);
+                    AlmacenSelect[] almacenes;
+                    almacenes = lista.ToArray();
+                    return Request.CreateResponse(HttpStatusCode.OK, almacenes);
 
                 }
             }

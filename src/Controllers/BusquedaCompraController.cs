@@ -16,7 +16,7 @@ namespace calnenix.Controllers
         [Route("api/SelectCompras")]
         public HttpResponseMessage SelectCompras()
         {
-            List<calnenix.Models.Compras> Buscararticulos = new List<Compras>();
+            List<calnenix.Models.Compras> compras = new List<Compras>();
             //Aqui estamos conectandonos a la conexion pasandole los datos
             using (SqlConnection bd = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
@@ -30,7 +30,7 @@ namespace calnenix.Controllers
                     //Aqui se lee la informacion para guardarlo en el modelo
                     while (leer.Read())
                     {
-                        Buscararticulos.Add(new Compras
+                        compras.Add(new Compras
                         {
                             OC_PEDIDO = Convert.ToString(leer["OC_PEDIDO"]),
                             Direccion = Convert.ToString(leer["Direccion"]),
@@ -60,7 +60,7 @@ namespace calnenix.Controllers
                     //Aqui cerramos la conexion
                     bd.Close();
                     //Aqui llenamos la tabla 
-                    var Lista = Buscararticulos.ToArray();
+                    var Lista = compras.ToArray();
 
                     //Estamos devolviendo la informacion
                     return Request.CreateResponse(HttpStatusCode.OK, Lista);

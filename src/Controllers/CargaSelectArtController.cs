@@ -21,7 +21,7 @@ namespace calnenix.Controllers
         {
             if (Buscararticulos == null)
                 return Request.CreateResponse(HttpStatusCode.BadRequest, "Error:");
-            List<calnenix.Models.ArticulosSelect> Buscararticulos2 = new List<ArticulosSelect>();
+            List<calnenix.Models.ArticulosSelect> articulos = new List<ArticulosSelect>();
             int pag = Buscararticulos.pagina;
             string parametro = Buscararticulos.parametro;
 
@@ -37,7 +37,7 @@ namespace calnenix.Controllers
                     SqlDataReader leer = Mostrar.ExecuteReader();
                     while (leer.Read())
                     {
-                        Buscararticulos2.Add(new ArticulosSelect
+                        articulos.Add(new ArticulosSelect
                         {
                             ID = Convert.ToInt32(leer["ID"]),
                             Articulo = Convert.ToString(leer["Articulo"]),
@@ -50,7 +50,7 @@ namespace calnenix.Controllers
                     }
 
                     bd.Close();
-                    var Lista = Buscararticulos2.ToArray();
+                    var Lista = articulos.ToArray();
                     return Request.CreateResponse(HttpStatusCode.OK, Lista);
 
                 }

@@ -15,7 +15,7 @@ namespace calnenix.Controllers
         [Route("api/ComparativaCon")]
         public HttpResponseMessage ComparativaCon(int id,string Articulo)
         {
-            List<calnenix.Models.ComparativaCon> Buscararticulos = new List<ComparativaCon>();
+            List<calnenix.Models.ComparativaCon> comparativa = new List<ComparativaCon>();
 
             using (SqlConnection bd = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
@@ -28,7 +28,7 @@ namespace calnenix.Controllers
                     SqlDataReader leer = Mostrar.ExecuteReader();
                     while (leer.Read())
                     {
-                        Buscararticulos.Add(new ComparativaCon
+                        comparativa.Add(new ComparativaCon
                         {
                             precio1 = Convert.ToDecimal(leer["precio1"]),
                             proveedor1 = Convert.ToString(leer["proveedor1"]),
@@ -49,7 +49,7 @@ namespace calnenix.Controllers
 
                     //Aqui cerramos la conexion
                     bd.Close();
-                    return Request.CreateResponse(HttpStatusCode.OK, Buscararticulos);
+                    return Request.CreateResponse(HttpStatusCode.OK, comparativa);
 
                 }
 

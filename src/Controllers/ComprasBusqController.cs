@@ -19,7 +19,7 @@ namespace calnenix.Controllers
         {
             if (Buscararticulos == null)
                 return Request.CreateResponse(HttpStatusCode.BadRequest, "Error:");
-            List<calnenix.Models.Compras> Buscararticulos3 = new List<Compras>();
+            List<calnenix.Models.Compras> compras = new List<Compras>();
             int pag = Buscararticulos.pagina;
             string parametro = Buscararticulos.parametro;
 
@@ -36,7 +36,7 @@ namespace calnenix.Controllers
                     SqlDataReader leer = Mostrar.ExecuteReader();
                     while (leer.Read())
                     {
-                        Buscararticulos3.Add(new Compras
+                        compras.Add(new Compras
                         {
                             OC_PEDIDO = Convert.ToString(leer["OC_PEDIDO"]),
                             Direccion = Convert.ToString(leer["Direccion"]),
@@ -62,7 +62,7 @@ namespace calnenix.Controllers
                     }
 
                     bd.Close();
-                    var Lista = Buscararticulos3.ToArray();
+                    var Lista = compras.ToArray();
                     return Request.CreateResponse(HttpStatusCode.OK, Lista);
 
                 }

@@ -77,23 +77,23 @@ namespace calnenix.Controllers
                         }
                         miReader.Close();
 
-                        foreach (CompraD item5 in proveedorOC.Productos)
+                        foreach (CompraD producto in proveedorOC.Productos)
                         {
                             int id = idCompra;
-                            int Cantidad = item5.Cantidad;
-                            int Cantidad_pendiente = item5.Cantidad_pendiente;
-                            string Codigo = item5.Codigo;
-                            string Descripcion = item5.Descripcion;
-                            int EQUIPOHERRAMIENTA_cost = item5.EQUIPOHERRAMIENTA_cost;
-                            string Estatus = item5.Estatus;
-                            int IDobra = item5.IDobra;
-                            int MANOOBRA_cost = item5.MANOOBRA_cost;
-                            int MAT_cost = item5.MAT_cost;
-                            string Unidad = item5.Unidad;
-                            int cantidad_solicitada = item5.cantidad_solicitada;
-                            int idrequisicion = item5.idrequisicion;
-                            string fecha_entrega = item5.fecha_entrega;
-                            float PU = item5.PU;
+                            int Cantidad = producto.Cantidad;
+                            int Cantidad_pendiente = producto.Cantidad_pendiente;
+                            string Codigo = producto.Codigo;
+                            string Descripcion = producto.Descripcion;
+                            int EQUIPOHERRAMIENTA_cost = producto.EQUIPOHERRAMIENTA_cost;
+                            string Estatus = producto.Estatus;
+                            int IDobra = producto.IDobra;
+                            int MANOOBRA_cost = producto.MANOOBRA_cost;
+                            int MAT_cost = producto.MAT_cost;
+                            string Unidad = producto.Unidad;
+                            int cantidad_solicitada = producto.cantidad_solicitada;
+                            int idrequisicion = producto.idrequisicion;
+                            string fecha_entrega = producto.fecha_entrega;
+                            float PU = producto.PU;
 
                             SqlCommand cmd3 = new SqlCommand("exec IS_InsertCompraD @id,@Cantidad,@Cantidad_pendiente,@Codigo,@Descripcion,@EQUIPOHERRAMIENTA_cost,@Estatus,@IDobra,@MANOOBRA_cost,@MAT_cost,@Unidad,@cantidad_solicitada,@idrequisicion,@fecha_entrega,@PU", con, transaccion);
                             cmd3.Parameters.AddWithValue("@id", id);

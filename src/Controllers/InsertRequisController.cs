@@ -30,9 +30,9 @@ namespace calnenix.Controllers
 
             using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
-                string cad1 = "";
-                string cad2 = "";
-                string cad3 = "";
+                string idExistente = "";
+                string idNuevo = "";
+                string digitos = "";
 
                 con.Open();
 
@@ -44,13 +44,13 @@ namespace calnenix.Controllers
                 {
                     while (myReader.Read())
                     {
-                        cad1 = myReader["id"].ToString();
+                        idExistente = myReader["id"].ToString();
                     }
                 }
                 
                 myReader.Close();
 
-                if (cad1 == null || cad1 == "" || cad1 == " ")
+                if (idExistente == null || idExistente == "" || idExistente == " ")
                 {
                     SqlCommand cmd = new SqlCommand("exec Insert_is_requisicion @requisicion,@NombreRequisicion,@idObra,@nombreObra,@solicita,@Observaciones,@almacen", con);
                     cmd.Parameters.AddWithValue("@requisicion", requisicio ?? "");
@@ -67,7 +67,7 @@ namespace calnenix.Controllers
                     {
                         while (miReader.Read())
                         {
-                            cad2 = miReader["ID"].ToString();
+                            idNuevo = miReader["ID"].ToString();
                         }
                     }
                
@@ -75,14 +75,12 @@ namespace calnenix.Controllers
                 }
                 else
                 {
-                    cad3 = System.Text.RegularExpressions.Regex.Match(requisicio, @"\d*$").Value;
-                    long num1 = cad3 == "" ? 0 : System.Convert.ToInt64(cad3);
-                    long num3 = num1 + 1;
-                    string nametemp = System.Convert.ToString(num3).PadLeft(cad3.Length, '0');
-                    string cad4 = requisicio.Substring(0, requisicio.Length - cad3.Length) + nametemp;
+                    digitos = System.Text.RegularExpressions.Regex.Match(requisicio, @"\d*$").Value;
+                    long numero = digitos == "" ? 0 : System.Convert.ToInt64(digitos);
+                    string siguiente = requisicio.Substring(0, requisicio.Length - digitos.Length) + System.Convert.ToString(numero + 1).PadLeft(digitos.Length, '0');
 
                     SqlCommand cmd = new SqlCommand("exec Insert_is_requisicion @requisicion,@NombreRequisicion,@idObra,@nombreObra,@solicita,@Observaciones,@almacen", con);
-                    cmd.Parameters.AddWithValue("@requisicion", cad4);
+                    cmd.Parameters.AddWithValue("@requisicion", siguiente);
                     cmd.Parameters.AddWithValue("@NombreRequisicion", NombreRequisicion ?? "");
                     cmd.Parameters.AddWithValue("@idObra", idObra);
                     cmd.Parameters.AddWithValue("@nombreObra", nombreObra ?? "");
@@ -96,7 +94,7 @@ namespace calnenix.Controllers
                     {
                         while (miReader.Read())
                         {
-                            cad2 = miReader["ID"].ToString();
+                            idNuevo = miReader["ID"].ToString();
                         }
                     }
            
@@ -106,7 +104,7 @@ namespace calnenix.Controllers
                 con.Close();
 
 
-                return Request.CreateResponse(HttpStatusCode.OK,cad2);
+                return Request.CreateResponse(HttpStatusCode.OK,idNuevo);
             }
 
         }

@@ -31,11 +31,11 @@ namespace calnenix.Controllers
                     while (reader.Read())
                     {
                         InsumosXAlm ipd = new InsumosXAlm();
-                        Precios2 p = new Precios2();
-                        Precios2 p1 = new Precios2();
-                        Precios2 p2 = new Precios2();
-                        Precios2 p3 = new Precios2();
-                        Precios2 p4 = new Precios2();
+                        Precios2 proveedor1 = new Precios2();
+                        Precios2 proveedor2 = new Precios2();
+                        Precios2 proveedor3 = new Precios2();
+                        Precios2 proveedor4 = new Precios2();
+                        Precios2 proveedor5 = new Precios2();
 
                         ipd.ID = Convert.ToInt32(reader["ID"]);
                         ipd.IDobra = Convert.ToInt32(reader["IDobra"]);
@@ -54,29 +54,29 @@ namespace calnenix.Controllers
                         ipd.precioselec= Convert.ToDecimal(reader["precioselec"]);
 
                         ipd.Precios = new List<Precios2>();
-                        p.proveedor = Convert.ToString(reader["proveedor1"]);
-                        p.precio = Convert.ToDecimal(reader["precio1"]);
-                        p.Id = Convert.ToInt32(reader["IDprov1"]);
-                        p1.proveedor = Convert.ToString(reader["proveedor2"]);
-                        p1.precio= Convert.ToDecimal(reader["precio2"]);
-                        p1.Id = Convert.ToInt32(reader["IDprov2"]);
-                        p2.precio = Convert.ToDecimal(reader["precio3"]);
-                        p2.proveedor= Convert.ToString(reader["proveedor3"]);
-                        p2.Id = Convert.ToInt32(reader["IDprov3"]);
-                        p3.precio = Convert.ToDecimal(reader["precio4"]);
-                        p3.proveedor = Convert.ToString(reader["proveedor4"]);
-                        p3.Id = Convert.ToInt32(reader["IDprov4"]);
-                        p4.precio = Convert.ToDecimal(reader["precio5"]);
-                        p4.proveedor = Convert.ToString(reader["proveedor5"]);
-                        p4.Id = Convert.ToInt32(reader["IDprov5"]);
+                        proveedor1.proveedor = Convert.ToString(reader["proveedor1"]);
+                        proveedor1.precio = Convert.ToDecimal(reader["precio1"]);
+                        proveedor1.Id = Convert.ToInt32(reader["IDprov1"]);
+                        proveedor2.proveedor = Convert.ToString(reader["proveedor2"]);
+                        proveedor2.precio= Convert.ToDecimal(reader["precio2"]);
+                        proveedor2.Id = Convert.ToInt32(reader["IDprov2"]);
+                        proveedor3.precio = Convert.ToDecimal(reader["precio3"]);
+                        proveedor3.proveedor= Convert.ToString(reader["proveedor3"]);
+                        proveedor3.Id = Convert.ToInt32(reader["IDprov3"]);
+                        proveedor4.precio = Convert.ToDecimal(reader["precio4"]);
+                        proveedor4.proveedor = Convert.ToString(reader["proveedor4"]);
+                        proveedor4.Id = Convert.ToInt32(reader["IDprov4"]);
+                        proveedor5.precio = Convert.ToDecimal(reader["precio5"]);
+                        proveedor5.proveedor = Convert.ToString(reader["proveedor5"]);
+                        proveedor5.Id = Convert.ToInt32(reader["IDprov5"]);
 
 
 
-                        ipd.Precios.Add(p);
-                        ipd.Precios.Add(p1);
-                        ipd.Precios.Add(p2);
-                        ipd.Precios.Add(p3);
-                        ipd.Precios.Add(p4);
+                        ipd.Precios.Add(proveedor1);
+                        ipd.Precios.Add(proveedor2);
+                        ipd.Precios.Add(proveedor3);
+                        ipd.Precios.Add(proveedor4);
+                        ipd.Precios.Add(proveedor5);
                         list.Add(ipd);
 
 
@@ -86,10 +86,10 @@ namespace calnenix.Controllers
 
                     con.Close();
 
-                    InsumosXAlm[] Usuarios;
-                    Usuarios = list.ToArray();
+                    InsumosXAlm[] insumos;
+                    insumos = list.ToArray();
                    
-                    return Request.CreateResponse(HttpStatusCode.OK, Usuarios);
+                    return Request.CreateResponse(HttpStatusCode.OK, insumos);
                 }
                     
             }

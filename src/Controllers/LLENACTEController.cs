@@ -46,10 +46,10 @@ namespace calnenix.Controllers
 
                         con.Close();
 
-                        CTEModel[] Usuarios;
-                        Usuarios = list.ToArray();
+                        CTEModel[] clientes;
+                        clientes = list.ToArray();
                        
-                        return Usuarios;
+                        return clientes;
                     }
                 }
             

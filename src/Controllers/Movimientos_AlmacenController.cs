@@ -26,21 +26,21 @@ namespace calnenix.Controllers
             string cadenaConexion = ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString; //ruta de coneccion
             using (SqlConnection cnn = new SqlConnection(cadenaConexion)) //inicializa la coneccion con la DB
             {
-                string result2 = "Registro insertado";
+                string resultado = "Registro insertado";
                 cnn.Open(); //abrimos la coneccion a la db
                             //creamos un objeto de tipo comando SQL
-                SqlCommand cmd7 = new SqlCommand("exec insertMovAlm @movimiento,@concepto,@cantidad,@claveArt,@almDestino", cnn);
-                cmd7.Parameters.AddWithValue("@movimiento", movimiento ?? "");
-                cmd7.Parameters.AddWithValue("@concepto", concepto ?? "");
-                cmd7.Parameters.AddWithValue("@cantidad", cantidad);
-                cmd7.Parameters.AddWithValue("@claveArt", claveArt ?? "");
-                cmd7.Parameters.AddWithValue("@almDestino", almDestino ?? "");
+                SqlCommand cmd = new SqlCommand("exec insertMovAlm @movimiento,@concepto,@cantidad,@claveArt,@almDestino", cnn);
+                cmd.Parameters.AddWithValue("@movimiento", movimiento ?? "");
+                cmd.Parameters.AddWithValue("@concepto", concepto ?? "");
+                cmd.Parameters.AddWithValue("@cantidad", cantidad);
+                cmd.Parameters.AddWithValue("@claveArt", claveArt ?? "");
+                cmd.Parameters.AddWithValue("@almDestino", almDestino ?? "");
                 // mi comando no es de tipo select por lo cual no devuelve nada
-                cmd7.ExecuteNonQuery(); // ejecutamos el comando
+                cmd.ExecuteNonQuery(); // ejecutamos el comando
 
                 cnn.Close(); // cerramos la coneccion
 
-                return Request.CreateResponse(HttpStatusCode.OK, result2);
+                return Request.CreateResponse(HttpStatusCode.OK, resultado);
             }
         }
     }

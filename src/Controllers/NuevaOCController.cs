@@ -13,8 +13,8 @@ namespace calnenix.Controllers
         [Route("api/NuevaOC")]
         public HttpResponseMessage NuevaOC(int id)
         {
-            int respaldo = 0;
-            int estatus = 0;
+            int auto1 = 0;
+            int auto2 = 0;
             //crear un objeto de tipo conexion
             string cadenaConexion = ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString; //ruta de coneccion
             using (SqlConnection cnn = new SqlConnection(cadenaConexion)) //inicializa la coneccion con la DB
@@ -29,24 +29,24 @@ namespace calnenix.Controllers
 
                     while (dr.Read())
                     {
-                        respaldo = Convert.ToInt32(dr["autorizar1"]);
-                        estatus = Convert.ToInt32(dr["autorizar2"]);
+                        auto1 = Convert.ToInt32(dr["autorizar1"]);
+                        auto2 = Convert.ToInt32(dr["autorizar2"]);
 
                     }
                     string validacion = "";
-                    if (respaldo == 1 & estatus == 1 )
+                    if (auto1 == 1 & auto2 == 1 )
                     {
                         validacion  = "La Solicitud Fue aurotizada";
                     }
-                    if (respaldo != 1 & estatus == 1 )
+                    if (auto1 != 1 & auto2 == 1 )
                     {
                         validacion = "La Solicitud No  Fue aurotizada";
                     }
-                    if (respaldo == 1 & estatus != 1 )
+                    if (auto1 == 1 & auto2 != 1 )
                     {
                         validacion = "La Solicitud No  Fue aurotizada";
                     }
-                    if (respaldo != 1 & estatus != 1 )
+                    if (auto1 != 1 & auto2 != 1 )
                     {
                         validacion = "La Solicitud No  Fue aurotizada";
                     }

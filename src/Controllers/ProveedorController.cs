@@ -155,9 +155,9 @@ namespace calnenix.Controllers
                         Busqueda.Add(Proveedores);
                     }
                     cnn.Close(); // cerramos la coneccion
-                    BuscarProveedor[] Clientes = Busqueda.ToArray(); // conveirte la lista en un arreglo
+                    BuscarProveedor[] Resultado = Busqueda.ToArray(); // conveirte la lista en un arreglo
 
-                    return Request.CreateResponse(HttpStatusCode.OK, Clientes); // enviamos el arreglo
+                    return Request.CreateResponse(HttpStatusCode.OK, Resultado); // enviamos el arreglo
                 }
             }
 

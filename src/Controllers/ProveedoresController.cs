@@ -38,9 +38,9 @@ namespace calnenix.Controllers
                     cnn.Close(); // cerramos la coneccion
 
 
-                    Proveedores[] Empeladamin = lista.ToArray(); // conveirte la lista en un arreglo
+                    Proveedores[] proveedores = lista.ToArray(); // conveirte la lista en un arreglo
 
-                    return Request.CreateResponse(HttpStatusCode.OK, Empeladamin); // enviamos el arreglo
+                    return Request.CreateResponse(HttpStatusCode.OK, proveedores); // enviamos el arreglo
                 }
             }
         }

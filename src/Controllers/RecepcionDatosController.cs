@@ -15,7 +15,7 @@ namespace calnenix.Controllers
         [Route("api/RecepcionDatos")]
         public HttpResponseMessage RecepcionDatos()
         {
-            List<RecepcionDatos> Banderas = new List<RecepcionDatos>(); // crear una lista de RecepcionDatos
+            List<RecepcionDatos> Lista = new List<RecepcionDatos>(); // crear una lista de RecepcionDatos
 
             //crear un objeto de tipo conexion
             string cadenaConexion = ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString; //ruta de coneccion
@@ -40,12 +40,12 @@ namespace calnenix.Controllers
 
 
                         //agregando cada registro a la lista
-                        Banderas.Add(RecDatosF);
+                        Lista.Add(RecDatosF);
                     }
                     cnn.Close(); // cerramos la coneccion
 
 
-                    RecepcionDatos[] buscarRecepcion = Banderas.ToArray(); // conveirte la lista en un arreglo
+                    RecepcionDatos[] buscarRecepcion = Lista.ToArray(); // conveirte la lista en un arreglo
 
                     return Request.CreateResponse(HttpStatusCode.OK, buscarRecepcion); // enviamos el arreglo
                 }

@@ -113,7 +113,7 @@ namespace calnenix.Controllers
         public HttpResponseMessage SelectRecepcion()
         {
 
-            List<RecepcionInsert> Compras = new List<RecepcionInsert>(); // crear una lista de RecepcionInsert
+            List<RecepcionInsert> Lista = new List<RecepcionInsert>(); // crear una lista de RecepcionInsert
 
 
             //crear un objeto de tipo conexion
@@ -127,25 +127,25 @@ namespace calnenix.Controllers
 
                     while (dr.Read())
                     {
-                        RecepcionInsert objSaeider = new RecepcionInsert(); //cada registro de la base de datos es asigando en el objeto de tipo RecepcionInsert
+                        RecepcionInsert objRecepcion = new RecepcionInsert(); //cada registro de la base de datos es asigando en el objeto de tipo RecepcionInsert
 
-                        objSaeider.ID = Convert.ToInt32(dr["id1"]);
-                        objSaeider.REC_OC = Convert.ToString(dr["REC_OC"]);
-                        objSaeider.Proveedor = Convert.ToString(dr["Proveedor"]);
-                        objSaeider.ReferenciaProveedor = Convert.ToString(dr["ReferenciaProveedor"]);
-                        objSaeider.FechaREC = Convert.ToString(dr["FechaREC"]);
-                        objSaeider.Almacen = Convert.ToString(dr["Almacen"]);
-                        objSaeider.ID_COMPRA = Convert.ToInt32(dr["ID_COMPRA"]);
-                        objSaeider.NombreCompra = Convert.ToString(dr["nom"]);
-                        objSaeider.Estatus = Convert.ToString(dr["estatus"]);
+                        objRecepcion.ID = Convert.ToInt32(dr["id1"]);
+                        objRecepcion.REC_OC = Convert.ToString(dr["REC_OC"]);
+                        objRecepcion.Proveedor = Convert.ToString(dr["Proveedor"]);
+                        objRecepcion.ReferenciaProveedor = Convert.ToString(dr["ReferenciaProveedor"]);
+                        objRecepcion.FechaREC = Convert.ToString(dr["FechaREC"]);
+                        objRecepcion.Almacen = Convert.ToString(dr["Almacen"]);
+                        objRecepcion.ID_COMPRA = Convert.ToInt32(dr["ID_COMPRA"]);
+                        objRecepcion.NombreCompra = Convert.ToString(dr["nom"]);
+                        objRecepcion.Estatus = Convert.ToString(dr["estatus"]);
 
                         // agregamos cada objeto a la lista
-                        Compras.Add(objSaeider);
+                        Lista.Add(objRecepcion);
                     }
                     cnn.Close(); // cerramos la coneccion
-                    RecepcionInsert[] insert = Compras.ToArray(); // conveirte la lista en un arreglo
+                    RecepcionInsert[] Recepciones = Lista.ToArray(); // conveirte la lista en un arreglo
 
-                    return Request.CreateResponse(HttpStatusCode.OK, insert); // enviamos el arreglo
+                    return Request.CreateResponse(HttpStatusCode.OK, Recepciones); // enviamos el arreglo
                 }
             }
         }

@@ -29,29 +29,29 @@ namespace calnenix.Controllers
                     SqlDataReader reader = command.ExecuteReader();
                     while (reader.Read())
                     {
-                        RequisDetSelect var = new RequisDetSelect();
+                        RequisDetSelect detalle = new RequisDetSelect();
                         Precios2 proveedor1 = new Precios2();
                         Precios2 proveedor2 = new Precios2();
                         Precios2 proveedor3 = new Precios2();
                         Precios2 proveedor4 = new Precios2();
                         Precios2 proveedor5 = new Precios2();
-                        var.ID = Convert.ToInt32(reader["id"]);
-                        var.Cantidad = Convert.ToInt32(reader["Cantidad"]);
-                        var.Cantidad_pendiente = Convert.ToInt32(reader["Cantidad_pendiente"]);
-                        var.Codigo = Convert.ToString(reader["Codigo"]);
-                        var.Descripcion = Convert.ToString(reader["Descripcion"]);
-                        var.EQUIPOHERRAMIENTA_cost = Convert.ToSingle(reader["EQUIPOHERRAMIENTA_cost"]);
-                        var.Estatus = Convert.ToString(reader["Estatus"]);
-                        var.IDobra = Convert.ToInt32(reader["IDobra"]);
-                        var.MANOOBRA_cost = Convert.ToSingle(reader["MANOOBRA_cost"]);
-                        var.precioselec = Convert.ToDecimal(reader["precioselec"]);
-                        var.MAT_cost = Convert.ToSingle(reader["MAT_cost"]);
-                        var.Unidad = Convert.ToString(reader["Unidad"]);
-                        var.cantidad_solicitada = Convert.ToInt32(reader["cantidad_solicitada"]);
-                        var.idrequisicion = Convert.ToInt32(reader["idrequisicion"]);
-                        var.fecha_entrega = Convert.ToString(reader["fecha_entrega"]);
+                        detalle.ID = Convert.ToInt32(reader["id"]);
+                        detalle.Cantidad = Convert.ToInt32(reader["Cantidad"]);
+                        detalle.Cantidad_pendiente = Convert.ToInt32(reader["Cantidad_pendiente"]);
+                        detalle.Codigo = Convert.ToString(reader["Codigo"]);
+                        detalle.Descripcion = Convert.ToString(reader["Descripcion"]);
+                        detalle.EQUIPOHERRAMIENTA_cost = Convert.ToSingle(reader["EQUIPOHERRAMIENTA_cost"]);
+                        detalle.Estatus = Convert.ToString(reader["Estatus"]);
+                        detalle.IDobra = Convert.ToInt32(reader["IDobra"]);
+                        detalle.MANOOBRA_cost = Convert.ToSingle(reader["MANOOBRA_cost"]);
+                        detalle.precioselec = Convert.ToDecimal(reader["precioselec"]);
+                        detalle.MAT_cost = Convert.ToSingle(reader["MAT_cost"]);
+                        detalle.Unidad = Convert.ToString(reader["Unidad"]);
+                        detalle.cantidad_solicitada = Convert.ToInt32(reader["cantidad_solicitada"]);
+                        detalle.idrequisicion = Convert.ToInt32(reader["idrequisicion"]);
+                        detalle.fecha_entrega = Convert.ToString(reader["fecha_entrega"]);
 
-                        var.Precios = new List<Precios2>();
+                        detalle.Precios = new List<Precios2>();
 
 
                         proveedor1.proveedor = Convert.ToString(reader["proveedor1"]);
@@ -81,13 +81,13 @@ namespace calnenix.Controllers
 
 
 
-                        var.Precios.Add(proveedor1);
-                        var.Precios.Add(proveedor2);
-                        var.Precios.Add(proveedor3);
-                        var.Precios.Add(proveedor4);
-                        var.Precios.Add(proveedor5);
+                        detalle.Precios.Add(proveedor1);
+                        detalle.Precios.Add(proveedor2);
+                        detalle.Precios.Add(proveedor3);
+                        detalle.Precios.Add(proveedor4);
+                        detalle.Precios.Add(proveedor5);
 
-                        requision.Add(var);
+                        requision.Add(detalle);
 
                     }
                     conn.Close();

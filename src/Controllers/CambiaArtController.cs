@@ -18,7 +18,7 @@ namespace calnenix.Controllers
 
             if (idcont == null)
             {
-                return Request.CreateResponse(HttpStatusCode.BadRequest, "Error:"); ;
+                return Request.CreateResponse(HttpStatusCode.BadRequest, "Error:");
             }
             //recibiendo los parametros 
             int id = idcont.id;
@@ -44,7 +44,7 @@ namespace calnenix.Controllers
                 //ejecutamos el comando
                 comando.ExecuteNonQuery();
                 bd.Close();
-                return Request.CreateResponse(HttpStatusCode.OK, "Articulo Modificado"); ;
+                return Request.CreateResponse(HttpStatusCode.OK, "Articulo Modificado");
             }
 
 

@@ -30,7 +30,7 @@ namespace calnenix.Controllers
             using (SqlConnection bd = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
 
             {
-                string ss = "";
+                string respuesta = "";
                 //Se abre la conexion 
                 bd.Open();
                 SqlCommand comando = new SqlCommand("exec IS_InsertCompraD @ID, @Cantidad, @Almacen, @Articulo, @Costo, @Impuesto1", bd);
@@ -49,7 +49,7 @@ namespace calnenix.Controllers
 
                 bd.Close();
 
-                return Request.CreateResponse(HttpStatusCode.OK, ss);
+                return Request.CreateResponse(HttpStatusCode.OK, respuesta);
             }
 
         }

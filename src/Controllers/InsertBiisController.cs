@@ -39,8 +39,6 @@ namespace calnenix.Controllers
                 var ok = "ok";
 
                 con.Close();
-
-                con.Close();
                 return Request.CreateResponse(HttpStatusCode.OK, ok);
             }
 

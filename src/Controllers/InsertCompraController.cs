@@ -42,7 +42,7 @@ namespace calnenix.Controllers
 
                 using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
                 {
-                    string cadena2 = "";
+                    string clave = "";
                     con.Open();
                     SqlTransaction transaccion = con.BeginTransaction();
                     SqlCommand cmd = new SqlCommand("exec IS_InsertCompra @OC_PEDIDO,@Direccion,@Atencionde,@Transporte,@FormaPag,@Modalidad,@TerminosPago,@Penalidad,@tcambio,@Proveedor,@Nombre,@NombreObra,@NombreProveedor,@NombreRequisicion,@subtotal,@iva,@total,@almacen", con, transaccion);
@@ -72,8 +72,8 @@ namespace calnenix.Controllers
                     {
                         while (miReader.Read())
                         {
-                            cadena2 = miReader["id"].ToString();
-                            idCompra = System.Convert.ToInt32(cadena2);
+                            clave = miReader["id"].ToString();
+                            idCompra = System.Convert.ToInt32(clave);
                         }
                         miReader.Close();
 

@@ -25,7 +25,7 @@ namespace calnenix.Controllers
 
             using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
-                string cadena2 = "Registo Insertado";
+                string mensaje = "Registo Insertado";
                 con.Open();
 
                 SqlCommand cmd = new SqlCommand("exec Insert_RecepcionDatos @FacturaProveedor,@fechaTomaRevision,@Proveedor", con);
@@ -36,7 +36,7 @@ namespace calnenix.Controllers
        
                 con.Close();
 
-                return Request.CreateResponse(HttpStatusCode.OK, cadena2);
+                return Request.CreateResponse(HttpStatusCode.OK, mensaje);
             }
 
         }

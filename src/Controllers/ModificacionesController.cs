@@ -15,7 +15,7 @@ namespace calnenix.Controllers
         {
         
 
-            int aver1 = 0;
+            int resultado = 0;
 
             using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
@@ -29,7 +29,7 @@ namespace calnenix.Controllers
                     cmd.Parameters.AddWithValue("@categoria", categoria ?? "");
                     cmd.ExecuteNonQuery();
                     con.Close();
-                    var response = Request.CreateResponse(HttpStatusCode.OK, aver1);
+                    var response = Request.CreateResponse(HttpStatusCode.OK, resultado);
                     return response;
 
                 }

@@ -28,7 +28,6 @@ namespace calnenix.Controllers
                     {
                         CompraDet regmov = new CompraDet();
                         regmov.ID = Convert.ToInt32(reader["ID"]);
-                        regmov.ID = Convert.ToInt32(reader["ID"]);
                         regmov.Cantidad = Convert.ToInt32(reader["Cantidad"]);
                         regmov.Cantidad_pendiente = Convert.ToInt32(reader["Cantidad_pendiente"]);
                         regmov.Codigo = Convert.ToString(reader["Codigo"]);

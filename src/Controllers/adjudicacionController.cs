@@ -24,7 +24,7 @@ namespace calnenix.Controllers
         [Route("api/adjudicacion")]
         public adjudicacion[] adjudicacion()
         {
-            List<adjudicacion> largel = new List<adjudicacion>();
+            List<adjudicacion> lista = new List<adjudicacion>();
             using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["calnenix"].ConnectionString))
             {
 
@@ -36,20 +36,20 @@ namespace calnenix.Controllers
                     SqlDataReader reader = cmd.ExecuteReader();
                     while (reader.Read())
                     {
-                        adjudicacion articulolis = new adjudicacion();
+                        adjudicacion registro = new adjudicacion();
 
-                        articulolis.id = Convert.ToString(reader["id"]);
-                        articulolis.adjudicacion1 = Convert.ToString(reader["adjudicacion"]);
+                        registro.id = Convert.ToString(reader["id"]);
+                        registro.adjudicacion1 = Convert.ToString(reader["adjudicacion"]);
                     
 
-                        largel.Add(articulolis);
+                        lista.Add(registro);
 
                     }
                     con.Close();
-                    adjudicacion[] articul;
-                    articul = largel.ToArray();
+                    adjudicacion[] adjudicaciones;
+                    adjudicaciones = lista.ToArray();
 
-                    return (articul);
+                    return (adjudicaciones);
 
 
 
